@@ -415,7 +415,7 @@ namespace Branevik.TelneLor.Gui
                             GetFisDataResult data = threadedRetriever.Result;
 
                             // If we found a match, build the property object from the web service data.
-                            if (data.MatchCode == FisMatchCode.SingleMatch)
+                            if (data.MatchCode == FisMatchCode.SuccessfulNoError)
                             {
                                 owner.StatusBarText = "Property data retrieved.  Ready.";
                                 // The remaining lookup count is decremented only on a single
@@ -448,7 +448,7 @@ namespace Branevik.TelneLor.Gui
                             }
 
                             // We found multiple matches, so get the user to help us pick one out.
-                            if (data.MatchCode == FisMatchCode.SimilarMatches)
+                            if (data.MatchCode == FisMatchCode.SuccessfulMultipleMatch)
                             {
                                 DisplayMultipleCandidates(data);
                                 string statusText = "Multiple address candidates found.  Ready.";
@@ -458,8 +458,8 @@ namespace Branevik.TelneLor.Gui
                                 SpecialMessageHelper(statusText, msg);
                             }
                                 // We didn't find any matches for this address.
-                            else if (data.MatchCode == FisMatchCode.NoMatch ||
-                                     data.MatchCode == FisMatchCode.FailedDeliverability)
+                            else if (data.MatchCode == FisMatchCode.UnsuccessfulNoLocationsFound ||
+                                     data.MatchCode == FisMatchCode.UnsuccessfulInvalidAddress)
                             {
                                 string statusText = "No address matches found.";
                                 string msg = "No matches were found for the entered{0}" +
@@ -467,7 +467,7 @@ namespace Branevik.TelneLor.Gui
                                              "try again.";
                                 SpecialMessageHelper(statusText, msg);
                             }
-                            else if (data.MatchCode == FisMatchCode.NotCoverable)
+                            else if (data.MatchCode == FisMatchCode.UnsuccessfulNoncoverageArea)
                             {
                                 string statusText = "Address not in coverage.";
                                 // The {0} placeholder is filled with a newline by
