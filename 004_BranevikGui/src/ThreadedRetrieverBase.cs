@@ -7,13 +7,13 @@ namespace Branevik.Gui
 	/// </summary>
 	public abstract class ThreadedRetrieverBase<T>: IThreadedRetriever
 	{
-		protected readonly Branevik.Net.ArglessGenericMethod<T> op;
+		protected readonly Branevik.Gui.ArglessGenericMethod<T> op;
 		protected readonly Branevik.Gui.ProgressData progress;
 		protected bool hasExecuted;
 		protected System.Exception opError;
 		protected T opResult;
 
-		protected ThreadedRetrieverBase(Branevik.Net.ArglessGenericMethod<T> op, Branevik.Gui.ProgressData progress)
+		protected ThreadedRetrieverBase(Branevik.Gui.ArglessGenericMethod<T> op, Branevik.Gui.ProgressData progress)
 		{
 			this.op = op;
 			this.progress = progress;
