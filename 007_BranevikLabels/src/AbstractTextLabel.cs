@@ -241,7 +241,7 @@ namespace Branevik.Labels
         /// <summary> Returns true if the given string is a Subject Property string. </summary>
         public virtual bool TextIsSubject(string text)
         {
-            string str = TraAddressHelper.GetAddressTypeLabelString(AddressType.SubjectProperty);
+            string str = TraAddressHelper.GetAddressTypeLabelString(TraAddressType.Subject);
             return String.Compare(text, str, true) == 0;
         }
 

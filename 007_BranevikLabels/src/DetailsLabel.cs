@@ -846,15 +846,15 @@ namespace Branevik.Labels
 			{
 				string line1 = string.Empty, line2 = string.Empty;
 
-				string subjectString = TraAddressHelper.GetAddressTypeLabelString(AddressType.Subject);
+				string subjectString = TraAddressHelper.GetAddressTypeLabelString(TraAddressType.Subject);
 
 				if (string.Compare(title, subjectString, true) == 0)
 				{
-					string line2p = addresser.GetSubjectInfo(label.Report, TraAddressPart.Address2P);
-					string line2s = addresser.GetSubjectInfo(label.Report, TraAddressPart.Address2S);
-					string line2t = addresser.GetSubjectInfo(label.Report, TraAddressPart.Address2T);
+					string line2p = addresser.GetSubjectInfo(label.Report, TraAddressPart.City);
+					string line2s = addresser.GetSubjectInfo(label.Report, TraAddressPart.State);
+					string line2t = addresser.GetSubjectInfo(label.Report, TraAddressPart.Zip);
 				  
-					line1 = addresser.GetSubjectInfo(label.Report, TraAddressPart.Address1);
+					line1 = addresser.GetSubjectInfo(label.Report, TraAddressPart.Street);
 					line2 = line2p;
 					if (line2p.Trim().Length > 0)
 					{

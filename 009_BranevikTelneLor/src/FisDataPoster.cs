@@ -30,7 +30,7 @@ namespace Branevik.TelneLor
         public void PostSiteAddress(string data)
         {
             data = data.Trim();
-            addresser.SetSubjectInfo(activeReport, TraAddressPart.AddressLine1, data);
+            addresser.SetSubjectInfo(activeReport, TraAddressPart.Street, data);
         }
 
         public void PostSiteCity(string data)
@@ -77,20 +77,20 @@ namespace Branevik.TelneLor
         {
             data = data.Trim();
             SetCellHelper(cellConfig.Baths2, data);
-            compManager.SetData(activeReport, TraAddressType.Subject, 0, CompDataItem.Baths, data);
+            compManager.SetData(activeReport, TraAddressType.Subject, 0, CompDataItem.BathCount, data);
         }
 
         public void PostBedrooms(string data)
         {
             data = data.Trim();
             SetCellHelper(cellConfig.Bedrooms2, data);
-            compManager.SetData(activeReport, TraAddressType.Subject, 0, CompDataItem.Bedrooms, data);
+            compManager.SetData(activeReport, TraAddressType.Subject, 0, CompDataItem.BedroomCount, data);
         }
 
         public void PostBuildingArea(string data)
         {
             data = data.Trim();
-            compManager.SetData(activeReport, TraAddressType.Subject, 0, CompDataItem.GLA, data);
+            compManager.SetData(activeReport, TraAddressType.Subject, 0, CompDataItem.Gla, data);
         }
 
         /// <summary>
@@ -204,8 +204,8 @@ namespace Branevik.TelneLor
         {
             data = data.Trim();
             SetCellHelper(cellConfig.TotalRooms3, data);
-            compManager.SetData(activeReport, TraAddressType.Subject, 0, CompDataItem.RoomCountTotal, data);
-            compManager.SetData(activeReport, TraAddressType.Subject, 0, CompDataItem.RoomCountAboveGrade, data);
+            compManager.SetData(activeReport, TraAddressType.Subject, 0, CompDataItem.TotalRoomCount, data);
+            compManager.SetData(activeReport, TraAddressType.Subject, 0, CompDataItem.AboveGradeRoomCount, data);
         }
 
         public void PostYearBuilt(string data)
@@ -276,7 +276,7 @@ namespace Branevik.TelneLor
 
             if (postPriorSaleDate)
             {
-                compManager.SetData(activeReport, TraAddressType.Subject, 0, CompDataItem.PriorSaleDate, data);
+                compManager.SetData(activeReport, TraAddressType.Subject, 0, CompDataItem.PriorSaleRecordingDate, data);
 
                 if (postDataSource && data.Length > 0)
                 {
@@ -302,15 +302,15 @@ namespace Branevik.TelneLor
         /// </summary>
         private void PostHistoryDataSource()
         {
-            compManager.SetData(activeReport, TraAddressType.Subject, 0, CompDataItem.PriorSalesDataSource, "Fidelity");
-            compManager.SetData(activeReport, TraAddressType.Subject, 0, CompDataItem.PriorSalesDataSourceDate, DateTime.Now.ToShortDateString());
+            compManager.SetData(activeReport, TraAddressType.Subject, 0, CompDataItem.PriorSaleDataSource, "Fidelity");
+            compManager.SetData(activeReport, TraAddressType.Subject, 0, CompDataItem.PriorSaleEffectiveDate, DateTime.Now.ToShortDateString());
         }
 
         public void PostDataSource(string data)
         {
             data = data.Trim();
             SetCellHelper(cellConfig.DataSource, data);
-            compManager.SetData(activeReport, TraAddressType.Subject, 0, CompDataItem.SaleDataSource, data);
+            compManager.SetData(activeReport, TraAddressType.Subject, 0, CompDataItem.DataSource, data);
         }
 
         #endregion
