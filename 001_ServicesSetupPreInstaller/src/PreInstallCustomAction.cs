@@ -1,5 +1,5 @@
 using System.Configuration.Install;
-using Branevik.Install;
+using Branevik.Lib.Install;
 using System;
 using System.Collections;
 

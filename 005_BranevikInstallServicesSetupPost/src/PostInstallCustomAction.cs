@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Configuration.Install;
+using Branevik.Lib.Install;
 
 namespace Branevik.Install.ServicesSetupPostInstaller
 {
