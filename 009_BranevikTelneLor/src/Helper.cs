@@ -2,9 +2,9 @@ using System;
 using System.Web.Services.Protocols;
 using System.Windows.Forms;
 
-using Branevik.Lib.Gui;
-using Branevik.Lib.Net;
-using Branevik.Lib.Util;
+using Branevik.Gui;
+using Branevik.Net;
+using Branevik.Util;
 
 namespace Branevik.TelneLor {
   /// <summary>

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Branevik.Lib.Gui;
+using Branevik.Gui;
 using Branevik.TelneLor.Gui;
 using Branevik.TraOleNet;
 

@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Branevik.FisProxyClient;
 using Branevik.FisProxyClient.FisService;
-using Branevik.Lib.Gui;
-using Branevik.Lib.Util;
+using Branevik.Gui;
+using Branevik.Util;
 using Branevik.TraOleNet;
-using Branevik.Lib;
 
 namespace Branevik.TelneLor.Gui
 {

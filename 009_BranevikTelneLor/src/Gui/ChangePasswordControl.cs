@@ -2,8 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Branevik.Lib.Gui;
-using Branevik.Lib.Util;
+using Branevik.Gui;
+using Branevik.Util;
 
 namespace Branevik.TelneLor.Gui
 {

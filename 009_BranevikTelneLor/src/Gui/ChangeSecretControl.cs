@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Branevik.FisProxyClient;
-using Branevik.Lib.Gui;
+using Branevik.Gui;
 
 namespace Branevik.TelneLor.Gui 
 {

@@ -1,8 +1,8 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using LibGui=Branevik.Lib.Gui;
-using LibUtil=Branevik.Lib.Util;
+using LibGui=Branevik.Gui;
+using LibUtil=Branevik.Util;
 using FisProxyClient=Branevik.FisProxyClient;
 
 namespace Branevik.TelneLor.Gui

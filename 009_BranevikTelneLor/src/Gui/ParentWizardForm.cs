@@ -1,9 +1,7 @@
 namespace Branevik.TelneLor.Gui
 {
 	using System;
-	using Branevik.Lib;
-	using Branevik.Lib.Util;
-	using Branevik.Lib.Ole;
+	using Branevik.Util;
 	using Branevik.TraOleNet;
 	using Branevik.FisProxyClient;
     using Branevik.TelneLor;
@@ -49,7 +47,7 @@ namespace Branevik.TelneLor.Gui
 		#endregion // constants
 
 		#region fields
-		public readonly Branevik.Lib.Util.MessagePump MessagePumper;
+		public readonly Branevik.Util.MessagePump MessagePumper;
 		public readonly Branevik.TraOleNet.MapFileManager MapManager;
 		public readonly String ActiveReport;
 		public readonly String ActiveReportFormId;

@@ -11,7 +11,7 @@ namespace Branevik.TelneLor.Gui
         #region Designer Code
 
         private System.ComponentModel.IContainer components;
-        private Branevik.Lib.Gui.DoubleBufferedListView addressListView;
+        private Branevik.Gui.DoubleBufferedListView addressListView;
 
         protected override void Dispose(bool disposing)
         {
@@ -25,7 +25,7 @@ namespace Branevik.TelneLor.Gui
         /// the contents of this method with the code editor. </summary>
         private void InitializeComponent()
         {
-            this.addressListView = new Branevik.Lib.Gui.DoubleBufferedListView();
+            this.addressListView = new Branevik.Gui.DoubleBufferedListView();
             System.Windows.Forms.ColumnHeader columnHeader1;
             System.Windows.Forms.ColumnHeader columnHeader2;
             System.Windows.Forms.ColumnHeader columnHeader3;

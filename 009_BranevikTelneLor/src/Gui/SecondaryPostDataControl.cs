@@ -1,6 +1,6 @@
 using Branevik.FisProxyClient.FisService;
-using Branevik.Lib.Gui;
-using Branevik.Lib.Util;
+using Branevik.Gui;
+using Branevik.Util;
 using Branevik.TraOleNet;
 using System;
 using System.Collections.Generic;

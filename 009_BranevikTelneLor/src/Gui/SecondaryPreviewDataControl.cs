@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Branevik.Lib.Gui;
+using Branevik.Gui;
 using Branevik.FisProxyClient.FisService;
 
 namespace Branevik.TelneLor.Gui
@@ -234,7 +234,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( comp.SiteAddress );
+					data = Util.StringUtility.ConvertToPascalCase( comp.SiteAddress );
 				}
 				title = "Address Line 1";
 			}
@@ -268,7 +268,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( comp.Buyer1FName );
+					data = Util.StringUtility.ConvertToPascalCase( comp.Buyer1FName );
 				}
 				title = "Buyer 1 First Name";
 			}
@@ -277,7 +277,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( comp.Buyer1LName );
+					data = Util.StringUtility.ConvertToPascalCase( comp.Buyer1LName );
 				}
 				title = "Buyer 1 Last Name";
 			}
@@ -286,7 +286,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( comp.Buyer2FName );
+					data = Util.StringUtility.ConvertToPascalCase( comp.Buyer2FName );
 				}
 				title = "Buyer 2 First Name";
 			}
@@ -295,7 +295,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( comp.Buyer2LName );
+					data = Util.StringUtility.ConvertToPascalCase( comp.Buyer2LName );
 				}
 				title = "Buyer 2 Last Name";
 			}
@@ -304,7 +304,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( comp.SiteCity );
+					data = Util.StringUtility.ConvertToPascalCase( comp.SiteCity );
 				}
 				title = "City";
 			}
@@ -313,7 +313,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( comp.CityMuniTwp );
+					data = Util.StringUtility.ConvertToPascalCase( comp.CityMuniTwp );
 				}
 				title = "City / Muni / Twp";
 			}
@@ -322,7 +322,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( comp.District );
+					data = Util.StringUtility.ConvertToPascalCase( comp.District );
 				}
 				title = "District";
 			}
@@ -335,7 +335,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( comp.DocumentType );
+					data = Util.StringUtility.ConvertToPascalCase( comp.DocumentType );
 				}
 				title = "Document Type";
 			}
@@ -356,7 +356,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( comp.LegalBriefDescription );
+					data = Util.StringUtility.ConvertToPascalCase( comp.LegalBriefDescription );
 				}
 				title = "Legal Brief Description";
 			}
@@ -365,7 +365,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( comp.LenderName );
+					data = Util.StringUtility.ConvertToPascalCase( comp.LenderName );
 				}
 				title = "Lender Name";
 			}
@@ -449,7 +449,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( comp.SecTwpRngMer );
+					data = Util.StringUtility.ConvertToPascalCase( comp.SecTwpRngMer );
 				}
 				title = "Sec / Twp / Rng / Mer";
 			}
@@ -458,7 +458,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( comp.Seller1FName );
+					data = Util.StringUtility.ConvertToPascalCase( comp.Seller1FName );
 				}
 				title = "Seller 1 First Name";
 			}
@@ -467,7 +467,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( comp.Seller1LName );
+					data = Util.StringUtility.ConvertToPascalCase( comp.Seller1LName );
 				}
 				title = "Seller 1 Last Name";
 			}
@@ -476,7 +476,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( comp.Seller2FName );
+					data = Util.StringUtility.ConvertToPascalCase( comp.Seller2FName );
 				}
 				title = "Seller 2 First Name";
 			}
@@ -485,7 +485,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( comp.Seller2LName );
+					data = Util.StringUtility.ConvertToPascalCase( comp.Seller2LName );
 				}
 				title = "Seller 2 Last Name";
 			}
@@ -498,7 +498,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( comp.SiteUnitType );
+					data = Util.StringUtility.ConvertToPascalCase( comp.SiteUnitType );
 				}
 				title = "Site Unit Type";
 			}
@@ -513,7 +513,7 @@ namespace Branevik.TelneLor.Gui
 					data = comp.SiteState.Trim( );
 
 					if( data.Length > 2 ) {
-						data = Lib.Util.StringUtility.ConvertToPascalCase( data );
+						data = Util.StringUtility.ConvertToPascalCase( data );
 					}
 				}
 				title = "State";
@@ -523,7 +523,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( comp.SubdivisionName );
+					data = Util.StringUtility.ConvertToPascalCase( comp.SubdivisionName );
 				}
 				title = "Subdivision Name";
 			}
@@ -549,7 +549,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( comp.UseCodeDescription );
+					data = Util.StringUtility.ConvertToPascalCase( comp.UseCodeDescription );
 				}
 				title = "Use Code Description";
 			}
@@ -954,7 +954,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( xfer.BuyerMailAddress );
+					data = Util.StringUtility.ConvertToPascalCase( xfer.BuyerMailAddress );
 				}
 				title = "Buyer Mail Address";
 			}
@@ -963,7 +963,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( xfer.BuyerMailCareOfName );
+					data = Util.StringUtility.ConvertToPascalCase( xfer.BuyerMailCareOfName );
 				}
 				title = "Buyer Mail Care of Name";
 			}
@@ -972,7 +972,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( xfer.BuyerMailCity );
+					data = Util.StringUtility.ConvertToPascalCase( xfer.BuyerMailCity );
 				}
 				title = "Buyer Mail City";
 			}
@@ -986,7 +986,7 @@ namespace Branevik.TelneLor.Gui
 					data = xfer.BuyerMailState.Trim( );
 
 					if( data.Length > 2 ) {
-						data = Lib.Util.StringUtility.ConvertToPascalCase( data );
+						data = Util.StringUtility.ConvertToPascalCase( data );
 					}
 				}
 				title = "Buyer Mail State";
@@ -996,7 +996,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( xfer.BuyerMailUnit );
+					data = Util.StringUtility.ConvertToPascalCase( xfer.BuyerMailUnit );
 				}
 				title = "Buyer Mail Unit";
 			}
@@ -1005,7 +1005,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( xfer.BuyerMailUnitType );
+					data = Util.StringUtility.ConvertToPascalCase( xfer.BuyerMailUnitType );
 				}
 				title = "Buyer Mail Unit Type";
 			}
@@ -1018,7 +1018,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( xfer.BuyerName );
+					data = Util.StringUtility.ConvertToPascalCase( xfer.BuyerName );
 				}
 				title = "Buyer Name";
 			}
@@ -1027,7 +1027,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( xfer.BuyerVesting );
+					data = Util.StringUtility.ConvertToPascalCase( xfer.BuyerVesting );
 				}
 				title = "Buyer Vesting";
 			}
@@ -1040,7 +1040,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( xfer.DocumentType );
+					data = Util.StringUtility.ConvertToPascalCase( xfer.DocumentType );
 				}
 				title = "Document Type";
 			}
@@ -1053,7 +1053,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( xfer.LenderName );
+					data = Util.StringUtility.ConvertToPascalCase( xfer.LenderName );
 				}
 				title = "Lender Name";
 			}
@@ -1062,7 +1062,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( xfer.LenderType );
+					data = Util.StringUtility.ConvertToPascalCase( xfer.LenderType );
 				}
 				title = "Lender Type";
 			}
@@ -1088,7 +1088,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( xfer.Loan1Type );
+					data = Util.StringUtility.ConvertToPascalCase( xfer.Loan1Type );
 				}
 				title = "Loan 1 Type";
 			}
@@ -1101,7 +1101,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( xfer.MortDoc );
+					data = Util.StringUtility.ConvertToPascalCase( xfer.MortDoc );
 				}
 				title = "Mortgage Doc";
 			}
@@ -1143,7 +1143,7 @@ namespace Branevik.TelneLor.Gui
 					data = null;
 				}
 				else {
-					data = Lib.Util.StringUtility.ConvertToPascalCase( xfer.SellerName );
+					data = Util.StringUtility.ConvertToPascalCase( xfer.SellerName );
 				}
 				title = "Seller Name";
 			}
