@@ -34,7 +34,7 @@ namespace Branevik.Tests
         public void LookupReturnsTheReportAndCountsDown()
         {
             FisProxyClientConfig config = fis.Config("appraiser", Password);
-            GetFisDataResult data = new FisDataRetriever(config, "1200 Oak Street", "Springfield", "IL", "", "", "").GetData();
+            GetFisDataResult data = new FisDataRetriever(config, "1200 Oak Street", "Springfield", "IL", "62704-1523", "", "").GetData();
 
             Assert.Equal(FisMatchCode.SuccessfulNoError, data.MatchCode);
             Assert.Equal("21500", data.ReportResult.AssessmentInfo.AssessedLandValue);

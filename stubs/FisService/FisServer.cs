@@ -259,6 +259,9 @@ namespace Branevik.Stubs.FisService
         {
             string street = Normalize(Arg(args, "street")), city = Normalize(Arg(args, "city"));
             string state = Arg(args, "state"), zip = Arg(args, "zip"), fips = Arg(args, "fips"), apn = Arg(args, "apn");
+            // A zip may come with its plus-4 ("62704-1523"); the five-digit zip is matched.
+            if (zip.Length > 5)
+                zip = zip.Substring(0, 5);
             List<PropertyRecord> found;
             if (apn.Length > 0 && fips.Length > 0)
                 found = properties.FindAll(p => p.Location.APN == apn && p.Location.FIPS == fips);
