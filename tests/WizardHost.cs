@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Windows.Forms;
+using Branevik.TelneLor;
+using Branevik.TelneLor.Gui;
+using Branevik.TraOleNet;
+
+namespace Branevik.Tests
+{
+    /// <summary>
+    /// TelneLor's wizard as Init.RunApp builds it, over the FIS and TRA stand-ins. Its settings files
+    /// go beside the test host, where the program reads them (Application.StartupPath), for as
+    /// long as the host lives. Modal dialogs are answered Yes/OK by a timer, their text kept.
+    /// </summary>
+    public sealed class WizardHost : IDisposable
+    {
+        public readonly FisStandIn Fis = new FisStandIn();
+        public readonly TraStandIn Tra = new TraStandIn();
+        public readonly ParentWizardForm Form;
+        public readonly List<string> Dialogs = new List<string>();
+        private readonly List<string> placed = new List<string>();
+        private readonly Timer closer = new Timer();
+
+        public WizardHost()
+        {
+            foreach (string file in new[] { "VendorConfig.xml", "CellIdConfig.xml" })
+            {
+                string target = Path.Combine(Application.StartupPath, file);
+                if (!File.Exists(target))
+                {
+                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), target);
+                    placed.Add(target);
+                }
+            }
+            Settings["ServiceUrl"] = Fis.Url + "Service.asmx";
+            Settings["UserId"] = string.Empty;
+            Settings["Password"] = string.Empty;
+            Settings["SavePassword"] = false;
+
+            closer.Interval = 100;
+            closer.Tick += delegate { AnswerDialogs(); };
+            closer.Start();
+
+            TraConfig tra = new TraConfig();
+            string report;
+            using (TraOleWrapper wrap = new TraOleWrapper())
+                report = new TraToolkit(wrap, tra).GetActiveReport();
+            Form = new ParentWizardForm(tra, new AppVariables(), report, true);
+            Form.Show();
+            Application.DoEvents();
+        }
+
+        public static ApplicationSettingsBase Settings
+        {
+            get
+            {
+                Type type = typeof(ParentWizardForm).Assembly.GetType("Branevik.TelneLor.Properties.Settings");
+                return (ApplicationSettingsBase)type.GetProperty("Default").GetValue(null, null);
+            }
+        }
+
+        private void AnswerDialogs()
+        {
+            foreach (Form open in new List<Form>(Application.OpenForms.Cast()))
+            {
+                if (open == Form || !open.Modal)
+                    continue;
+                string text = open.Text;
+                // A message box draws its text itself: it is read from the form's string fields.
+                foreach (System.Reflection.FieldInfo field in open.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance))
+                    if (field.FieldType == typeof(string))
+                        text += "|" + field.GetValue(open);
+                Button answer = null;
+                foreach (Control control in All(open))
+                {
+                    text += "|" + control.Text;
+                    Button button = control as Button;
+                    if (button != null && (button.Text.Replace("&", "") == "Yes" || button.Text.Replace("&", "") == "OK"))
+                        answer = button;
+                }
+                Dialogs.Add(text);
+                if (answer != null)
+                    answer.PerformClick();
+                else
+                    open.Close();
+            }
+        }
+
+        public static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in All(child))
+                    yield return grandChild;
+            }
+        }
+
+        public T Find<T>(string name) where T : Control
+        {
+            return (T)Form.CurrentWizardControl.Controls.Find(name, true)[0];
+        }
+
+        public void SignIn(string user, string password)
+        {
+            Find<TextBox>("usernameTextBox").Text = user;
+            Find<TextBox>("passwordTextBox").Text = password;
+            Form.NextClick();
+        }
+
+        public void Dispose()
+        {
+            closer.Dispose();
+            Form.Dispose();
+            foreach (string file in placed)
+                File.Delete(file);
+            Tra.Dispose();
+            Fis.Dispose();
+        }
+    }
+
+    internal static class FormCollectionExtensions
+    {
+        public static IEnumerable<Form> Cast(this FormCollection forms)
+        {
+            foreach (Form form in forms)
+                yield return form;
+        }
+    }
+}

@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Branevik.TelneLor;
+using Branevik.TelneLor.Gui;
+using Xunit;
+
+namespace Branevik.Tests
+{
+    [Collection("TRA")]
+    public class WizardTests : IDisposable
+    {
+        private readonly WizardHost host = new WizardHost();
+
+        public void Dispose()
+        {
+            host.Dispose();
+        }
+
+        private void ClickMenu(string text)
+        {
+            foreach (ToolStripMenuItem top in host.Form.MainMenuStrip.Items)
+                foreach (ToolStripItem item in top.DropDownItems)
+                    if (item.Text == text)
+                        item.PerformClick();
+        }
+
+        [Fact]
+        public void SignInChecksFieldsThenTheService()
+        {
+            Assert.IsType<LoginControl>(host.Form.CurrentWizardControl);
+            host.SignIn("appraiser", "");
+            Assert.IsType<LoginControl>(host.Form.CurrentWizardControl);
+            Assert.Empty(host.Dialogs);
+
+            host.SignIn("appraiser", "wrong");
+            Assert.IsType<LoginControl>(host.Form.CurrentWizardControl);
+            Assert.Contains("Invalid user name or password.", host.Dialogs[0]);
+
+            host.SignIn("appraiser", "appraise1");
+            Assert.IsType<AddressControl>(host.Form.CurrentWizardControl);
+            Assert.Equal(25, host.Form.LookupsRemainingCount);
+            Assert.Equal(new DateTime(2030, 12, 31), host.Form.ExpirationDate);
+        }
+
+        [Fact]
+        public void ForgottenPasswordIsResetWithTheSecretAnswer()
+        {
+            host.Find<TextBox>("usernameTextBox").Text = "appraiser";
+            host.Find<Button>("resetPasswordButton").PerformClick();
+            Assert.IsType<ResetPasswordControl>(host.Form.CurrentWizardControl);
+            Assert.Equal("First street you lived on?", host.Find<TextBox>("secretQuestionTextBox").Text);
+
+            host.Find<TextBox>("secretAnswerTextBox").Text = "elm";
+            host.Form.NextClick();
+            Assert.IsType<LoginControl>(host.Form.CurrentWizardControl);
+            Assert.True(File.Exists(Path.Combine(host.Fis.DataDir, "outbox", "appraiser.txt")));
+        }
+
+        [Fact]
+        public void ChangedPasswordAndRecoveryReachTheAccount()
+        {
+            host.SignIn("appraiser", "appraise1");
+            ClickMenu("Change &Password");
+            Assert.IsType<ChangePasswordControl>(host.Form.CurrentWizardControl);
+            host.Find<TextBox>("usernameTextBox").Text = "appraiser";
+            host.Find<TextBox>("oldPasswordTextBox").Text = "appraise1";
+            host.Find<TextBox>("newPasswordTextBox").Text = "newpass22";
+            host.Find<TextBox>("retypePasswordTextBox").Text = "newpass22";
+            host.Form.NextClick();
+            Assert.IsType<LoginControl>(host.Form.CurrentWizardControl);
+
+            host.SignIn("appraiser", "newpass22");
+            Assert.IsType<AddressControl>(host.Form.CurrentWizardControl);
+
+            ClickMenu("&Change Password Recovery");
+            Assert.IsType<ChangeSecretControl>(host.Form.CurrentWizardControl);
+            host.Find<ComboBox>("secretQuestionComboBox").Text = "Name of your first pet?";
+            host.Find<TextBox>("secretAnswerTextBox").Text = "Rex";
+            host.Find<TextBox>("emailTextBox").Text = "me@localhost";
+            host.Form.NextClick();
+            Assert.Contains("<SecretQuestion>Name of your first pet?</SecretQuestion>",
+                File.ReadAllText(Path.Combine(host.Fis.DataDir, "accounts.xml")));
+        }
+
+        [Fact]
+        public void ExitSavesTheSignIn()
+        {
+            host.Find<CheckBox>("rememberPasswdCheckBox").Checked = true;
+            host.SignIn("appraiser", "appraise1");
+            host.Form.Close();
+            WizardHost.Settings.Reload();
+            TelneLorConfig saved = new TelneLorConfig();
+            Assert.Equal("appraiser", saved.UserId);
+            Assert.Equal("zblOPrmJrmk9OmmjlOaQmhuGDz8=", saved.Password);
+        }
+    }
+}
