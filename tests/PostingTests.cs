@@ -1,0 +1,91 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using Branevik.Gui;
+using Branevik.Lib.Install;
+using Branevik.TelneLor.Gui;
+using Xunit;
+
+namespace Branevik.Tests
+{
+    [Collection("TRA")]
+    public class PostingTests : IDisposable
+    {
+        private readonly WizardHost host = new WizardHost();
+
+        public void Dispose()
+        {
+            host.Dispose();
+        }
+
+        private void Pump(Func<bool> until)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!until() && watch.ElapsedMilliseconds < 10000)
+                Application.DoEvents();
+        }
+
+        private string Cell(string form, int cell)
+        {
+            return new IniConfigManager(host.Tra.Report).GetPrivateProfileString(form, cell.ToString());
+        }
+
+        private Button PostButton(string text)
+        {
+            foreach (Control control in host.Form.CurrentWizardControl.Controls)
+                if (control.Text == text)
+                    return (Button)control;
+            throw new InvalidOperationException(text);
+        }
+
+        [Fact]
+        public void LookupPostsSubjectAndCompsIntoTheReport()
+        {
+            host.SignIn("appraiser", "appraise1");
+            Pump(() => host.Find<TextBox>("streetBox").Text.Length > 0);
+            Assert.Equal("1200 Oak Street", host.Find<TextBox>("streetBox").Text);
+
+            host.Form.NextClick();
+            Assert.IsType<PostDataControl>(host.Form.CurrentWizardControl);
+            Assert.Equal(24, host.Form.LookupsRemainingCount);
+
+            PostButton("Post &Subject Data").PerformClick();
+            Assert.Equal("14-29-301-007", Cell("URAR", 34));
+            Assert.Equal("14-29-301-007", Cell("FLOOD", 1));
+            Assert.Equal("189000", Cell("URAR", 340));
+
+            EditableListView comps = null;
+            foreach (Control control in WizardHost.All(host.Form.CurrentWizardControl.SecondaryControl))
+                if (control is EditableListView && control.Parent is TabPage)
+                    comps = (EditableListView)control;
+            comps.Columns[1].Text = "Transfer to Sale 2";
+            PostButton("Post &Comp Data").PerformClick();
+            Assert.Equal("1180 Oak Street", Cell("URAR", 202));
+            Assert.Equal("205000", Cell("URAR", 232));
+            Assert.Empty(host.Dialogs);
+
+            host.Form.NextClick();
+            Assert.IsType<SecondaryPreviewDataControl>(host.Form.CurrentWizardControl.SecondaryControl);
+            host.Form.PreviousClick();
+            Assert.IsType<PostDataControl>(host.Form.CurrentWizardControl);
+        }
+
+        [Fact]
+        public void SeveralMatchesAreListedToChooseFrom()
+        {
+            host.SignIn("appraiser", "appraise1");
+            Pump(() => host.Find<TextBox>("streetBox").Text.Length > 0);
+            host.Find<TextBox>("streetBox").Text = "45 Maple Avenue";
+            host.Find<TextBox>("cityBox").Text = "";
+            host.Find<TextBox>("zipBox").Text = "";
+            host.Find<TextBox>("plus4Box").Text = "";
+            host.Form.NextClick();
+            Assert.IsType<AddressControl>(host.Form.CurrentWizardControl);
+            Assert.Contains("Multiple matches", host.Dialogs[0]);
+
+            host.Form.NextClick();
+            Assert.IsType<PostDataControl>(host.Form.CurrentWizardControl);
+        }
+    }
+}
