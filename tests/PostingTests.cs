@@ -55,6 +55,8 @@ namespace Branevik.Tests
             Assert.Equal("14-29-301-007", Cell("FLOOD", 1));
             Assert.Equal("189000", Cell("URAR", 340));
 
+            PostButton("Post &Comp Data").PerformClick();
+            Assert.Contains("Please choose one or more comparables", host.Dialogs[0]);
             EditableListView comps = null;
             foreach (Control control in WizardHost.All(host.Form.CurrentWizardControl.SecondaryControl))
                 if (control is EditableListView && control.Parent is TabPage)
@@ -63,12 +65,63 @@ namespace Branevik.Tests
             PostButton("Post &Comp Data").PerformClick();
             Assert.Equal("1180 Oak Street", Cell("URAR", 202));
             Assert.Equal("205000", Cell("URAR", 232));
-            Assert.Empty(host.Dialogs);
+            Assert.Single(host.Dialogs);
 
             host.Form.NextClick();
             Assert.IsType<SecondaryPreviewDataControl>(host.Form.CurrentWizardControl.SecondaryControl);
             host.Form.PreviousClick();
             Assert.IsType<PostDataControl>(host.Form.CurrentWizardControl);
+
+            foreach (ToolStripMenuItem top in host.Form.MainMenuStrip.Items)
+                foreach (ToolStripItem item in top.DropDownItems)
+                    if (item.Text == "&New Lookup")
+                        item.PerformClick();
+            Assert.IsType<AddressControl>(host.Form.CurrentWizardControl);
+            Assert.False(host.Form.CurrentWizardControl.HasNext);
+        }
+
+        private void LookUp(string street, string city, string state, string zip)
+        {
+            host.Find<TextBox>("streetBox").Text = street;
+            host.Find<TextBox>("cityBox").Text = city;
+            host.Find<ComboBox>("stateBox").SelectedValue = state;
+            host.Find<TextBox>("zipBox").Text = zip;
+            host.Find<TextBox>("plus4Box").Text = "";
+            host.Form.NextClick();
+        }
+
+        [Fact]
+        public void LookupOutcomesAreShown()
+        {
+            host.SignIn("appraiser", "appraise1");
+            Pump(() => host.Find<TextBox>("streetBox").Text.Length > 0);
+            LookUp("9 Nowhere Road", "Springfield", "IL", "");
+            Assert.Contains("No matches were found", host.Dialogs[0]);
+            LookUp("1 Main Street", "Austin", "TX", "");
+            Assert.Contains("not in coverage", host.Dialogs[1]);
+            Assert.IsType<AddressControl>(host.Form.CurrentWizardControl);
+            Assert.Equal(25, host.Form.LookupsRemainingCount);
+        }
+
+        [Fact]
+        public void DebugModeReadsTestXml()
+        {
+            string directory = Environment.CurrentDirectory;
+            WizardHost.Settings["DebugMode"] = true;
+            try
+            {
+                Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+                host.SignIn("appraiser", "appraise1");
+                Pump(() => host.Find<TextBox>("streetBox").Text.Length > 0);
+                LookUp("Anything", "", "IL", "");
+                Assert.IsType<PostDataControl>(host.Form.CurrentWizardControl);
+            }
+            finally
+            {
+                WizardHost.Settings["DebugMode"] = false;
+                Environment.CurrentDirectory = directory;
+            }
+            Assert.Contains("<LookupsRemaining>25</LookupsRemaining>", File.ReadAllText(Path.Combine(host.Fis.DataDir, "accounts.xml")));
         }
 
         [Fact]
