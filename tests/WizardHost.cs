@@ -28,11 +28,9 @@ namespace Branevik.Tests
             foreach (string file in new[] { "VendorConfig.xml", "CellIdConfig.xml" })
             {
                 string target = Path.Combine(Application.StartupPath, file);
-                if (!File.Exists(target))
-                {
-                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), target);
-                    placed.Add(target);
-                }
+                string text = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file));
+                File.WriteAllText(target, text.Replace("http://localhost:8731/", Fis.Url));
+                placed.Add(target);
             }
             Settings["ServiceUrl"] = Fis.Url + "Service.asmx";
             Settings["UserId"] = string.Empty;
