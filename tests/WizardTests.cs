@@ -84,6 +84,13 @@ namespace Branevik.Tests
         }
 
         [Fact]
+        public void AboutShowsTheVendor()
+        {
+            ClickMenu("&About");
+            Assert.Contains("(555) 555-0101", host.Dialogs[0]);
+        }
+
+        [Fact]
         public void ExitSavesTheSignIn()
         {
             host.Find<CheckBox>("rememberPasswdCheckBox").Checked = true;
