@@ -280,7 +280,7 @@ namespace Branevik.Labels
         /// <summary> Returns a text editing control for this, always TextLabelEditor. </summary>
         public override Control CreateEditor()
         {
-            TextLabelEditor editor = new TextLabelEditor(this);
+            TextLabelColorEditor editor = new TextLabelColorEditor(this);
             return editor;
         }
 

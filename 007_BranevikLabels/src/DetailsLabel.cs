@@ -1,6 +1,6 @@
 using System;
 using System.Drawing;
-using Branevik.Lib.Util;
+using Branevik.Util;
 using Branevik.TraOleNet;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;

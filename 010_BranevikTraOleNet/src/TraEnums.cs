@@ -31,6 +31,18 @@ namespace Branevik.TraOleNet
     }
 
     /// <summary>
+    /// The kinds of comparable a map label names; Comparable is one of no particular kind.
+    /// </summary>
+    public enum ComparableType
+    {
+        Comparable,
+        Foreclosure,
+        Listing,
+        Rental,
+        Sale
+    }
+
+    /// <summary>
     /// The rows of the comparable grid.
     /// </summary>
     public enum CompDataItem
@@ -68,6 +80,14 @@ namespace Branevik.TraOleNet
         public static string GetTraComparableTypeLabelString(TraComparableType type)
         {
             return "Comparable " + type;
+        }
+
+        /// <summary>
+        /// A label's heading for a comparable of that kind, e.g. "Comparable Sale"; "Comparable" alone for no kind.
+        /// </summary>
+        public static string GetComparableTypeLabelString(ComparableType type)
+        {
+            return type == ComparableType.Comparable ? "Comparable" : "Comparable " + type;
         }
 
         public static TraComparableType[] GetAllTraComparableTypes()
