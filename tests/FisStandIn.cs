@@ -18,14 +18,7 @@ namespace Branevik.Tests
 
         public FisStandIn()
         {
-            DataDir = Path.Combine(Path.GetTempPath(), "fis-" + Guid.NewGuid().ToString("N"));
-            string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FisData");
-            foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
-            {
-                string target = DataDir + file.Substring(source.Length);
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
-            }
+            DataDir = TraStandIn.CopyToTemp("FisData");
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
@@ -72,10 +73,7 @@ namespace Branevik.Tests
             host.Form.PreviousClick();
             Assert.IsType<PostDataControl>(host.Form.CurrentWizardControl);
 
-            foreach (ToolStripMenuItem top in host.Form.MainMenuStrip.Items)
-                foreach (ToolStripItem item in top.DropDownItems)
-                    if (item.Text == "&New Lookup")
-                        item.PerformClick();
+            host.ClickMenu("&New Lookup");
             Assert.IsType<AddressControl>(host.Form.CurrentWizardControl);
             Assert.False(host.Form.CurrentWizardControl.HasNext);
         }
@@ -122,6 +120,42 @@ namespace Branevik.Tests
                 Environment.CurrentDirectory = directory;
             }
             Assert.Contains("<LookupsRemaining>25</LookupsRemaining>", File.ReadAllText(Path.Combine(host.Fis.DataDir, "accounts.xml")));
+        }
+
+        private static ListViewItem Row(ListView view, string text)
+        {
+            foreach (ListViewItem item in view.Items)
+                if (item.Text == text)
+                    return item;
+            throw new InvalidOperationException(text);
+        }
+
+        [Fact]
+        public void TicksFollowTheirRules()
+        {
+            host.SignIn("appraiser", "appraise1");
+            Pump(() => host.Find<TextBox>("streetBox").Text.Length > 0);
+            host.Form.NextClick();
+            List<EditableListView> views = new List<EditableListView>();
+            foreach (Control control in WizardHost.All(host.Form.CurrentWizardControl.SecondaryControl))
+                if (control is EditableListView)
+                    views.Add((EditableListView)control);
+            EditableListView subject = views[0], comps = views[1];
+
+            Row(comps, "APN (transfers to line 2)").Checked = false;
+            Row(comps, "APN (transfers to line 2)").Checked = true;
+            Assert.False(Row(comps, "City").Checked);
+            Assert.False(Row(comps, "Zip").Checked);
+            Row(comps, "City").Checked = true;
+            Assert.False(Row(comps, "APN (transfers to line 2)").Checked);
+            Assert.False(new Branevik.TelneLor.TelneLorConfig().PostCompApn);
+
+            Button postSubject = PostButton("Post &Subject Data");
+            foreach (ListViewItem item in subject.Items)
+                item.Checked = false;
+            Assert.False(postSubject.Enabled);
+            subject.Items[0].Checked = true;
+            Assert.True(postSubject.Enabled);
         }
 
         [Fact]

@@ -14,15 +14,24 @@ namespace Branevik.Tests
 
         public TraStandIn()
         {
-            Dir = Path.Combine(Path.GetTempPath(), "tra-" + Guid.NewGuid().ToString("N"));
-            string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TraData");
+            Dir = CopyToTemp("TraData");
+            Environment.SetEnvironmentVariable("TRA_DIR", Dir);
+        }
+
+        /// <summary>
+        /// A fresh copy of a folder of the test output in a new temporary folder.
+        /// </summary>
+        public static string CopyToTemp(string folder)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), folder + "-" + Guid.NewGuid().ToString("N"));
+            string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder);
             foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
             {
-                string target = Dir + file.Substring(source.Length);
+                string target = dir + file.Substring(source.Length);
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(file, target);
             }
-            Environment.SetEnvironmentVariable("TRA_DIR", Dir);
+            return dir;
         }
 
         public string Report

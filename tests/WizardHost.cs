@@ -32,10 +32,9 @@ namespace Branevik.Tests
                 File.WriteAllText(target, text.Replace("http://localhost:8731/", Fis.Url));
                 placed.Add(target);
             }
+            // Every test starts from the default settings, as on a first start.
+            Settings.Reset();
             Settings["ServiceUrl"] = Fis.Url + "Service.asmx";
-            Settings["UserId"] = string.Empty;
-            Settings["Password"] = string.Empty;
-            Settings["SavePassword"] = false;
 
             closer.Interval = 100;
             closer.Tick += delegate { AnswerDialogs(); };
@@ -99,6 +98,14 @@ namespace Branevik.Tests
         public T Find<T>(string name) where T : Control
         {
             return (T)Form.CurrentWizardControl.Controls.Find(name, true)[0];
+        }
+
+        public void ClickMenu(string text)
+        {
+            foreach (ToolStripMenuItem top in Form.MainMenuStrip.Items)
+                foreach (ToolStripItem item in top.DropDownItems)
+                    if (item.Text == text)
+                        item.PerformClick();
         }
 
         public void SignIn(string user, string password)

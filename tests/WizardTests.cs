@@ -17,14 +17,6 @@ namespace Branevik.Tests
             host.Dispose();
         }
 
-        private void ClickMenu(string text)
-        {
-            foreach (ToolStripMenuItem top in host.Form.MainMenuStrip.Items)
-                foreach (ToolStripItem item in top.DropDownItems)
-                    if (item.Text == text)
-                        item.PerformClick();
-        }
-
         [Fact]
         public void SignInChecksFieldsThenTheService()
         {
@@ -61,7 +53,7 @@ namespace Branevik.Tests
         public void ChangedPasswordAndRecoveryReachTheAccount()
         {
             host.SignIn("appraiser", "appraise1");
-            ClickMenu("Change &Password");
+            host.ClickMenu("Change &Password");
             Assert.IsType<ChangePasswordControl>(host.Form.CurrentWizardControl);
             host.Find<TextBox>("usernameTextBox").Text = "appraiser";
             host.Find<TextBox>("oldPasswordTextBox").Text = "appraise1";
@@ -73,7 +65,7 @@ namespace Branevik.Tests
             host.SignIn("appraiser", "newpass22");
             Assert.IsType<AddressControl>(host.Form.CurrentWizardControl);
 
-            ClickMenu("&Change Password Recovery");
+            host.ClickMenu("&Change Password Recovery");
             Assert.IsType<ChangeSecretControl>(host.Form.CurrentWizardControl);
             host.Find<ComboBox>("secretQuestionComboBox").Text = "Name of your first pet?";
             host.Find<TextBox>("secretAnswerTextBox").Text = "Rex";
@@ -86,7 +78,7 @@ namespace Branevik.Tests
         [Fact]
         public void AboutShowsTheVendor()
         {
-            ClickMenu("&About");
+            host.ClickMenu("&About");
             Assert.Contains("(555) 555-0101", host.Dialogs[0]);
         }
 
