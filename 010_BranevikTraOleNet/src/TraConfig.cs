@@ -15,8 +15,7 @@ namespace Branevik.TraOleNet
 
         public TraConfig()
         {
-            string dir = Environment.GetEnvironmentVariable("TRA_DIR");
-            TraDirectory = string.IsNullOrEmpty(dir) ? @"C:\TRA" : dir;
+            TraDirectory = Helper.GetTraDirectory();
         }
 
         public string IniPath

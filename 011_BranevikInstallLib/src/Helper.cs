@@ -14,12 +14,20 @@ namespace Branevik.Lib.Install
         }
 
         /// <summary>
-        /// TRA's settings file, tra.ini in TRA's folder: the environment variable TRA_DIR, else C:\TRA.
+        /// TRA's folder: the environment variable TRA_DIR, else C:\TRA.
+        /// </summary>
+        public static string GetTraDirectory()
+        {
+            string dir = Environment.GetEnvironmentVariable("TRA_DIR");
+            return string.IsNullOrEmpty(dir) ? @"C:\TRA" : dir;
+        }
+
+        /// <summary>
+        /// TRA's settings file, tra.ini in TRA's folder.
         /// </summary>
         public static string GetTraIniPath()
         {
-            string dir = Environment.GetEnvironmentVariable("TRA_DIR");
-            string path = Path.Combine(string.IsNullOrEmpty(dir) ? @"C:\TRA" : dir, "tra.ini");
+            string path = Path.Combine(GetTraDirectory(), "tra.ini");
             if (!File.Exists(path))
                 throw new BranevikInstallException("TRA's settings were not found at " + path + ".");
             return path;

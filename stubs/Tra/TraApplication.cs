@@ -17,8 +17,7 @@ namespace Branevik.Stubs.Tra
 
         public TraApplication()
         {
-            string dir = Environment.GetEnvironmentVariable("TRA_DIR");
-            state = new IniConfigManager(Path.Combine(string.IsNullOrEmpty(dir) ? @"C:\TRA" : dir, "tra.ini"));
+            state = new IniConfigManager(Path.Combine(Helper.GetTraDirectory(), "tra.ini"));
         }
 
         public bool IsRunning()
