@@ -27,6 +27,13 @@ namespace Branevik.Tests
                 Application.DoEvents();
         }
 
+        /// <summary> Signs in and waits until the Subject step has taken the address from the report. </summary>
+        private void SignInToSubject()
+        {
+            host.SignIn("appraiser", "appraise1");
+            Pump(() => host.Find<TextBox>("streetBox").Text.Length > 0);
+        }
+
         private string Cell(string form, int cell)
         {
             return new IniConfigManager(host.Tra.Report).GetPrivateProfileString(form, cell.ToString());
@@ -43,8 +50,7 @@ namespace Branevik.Tests
         [Fact]
         public void LookupPostsSubjectAndCompsIntoTheReport()
         {
-            host.SignIn("appraiser", "appraise1");
-            Pump(() => host.Find<TextBox>("streetBox").Text.Length > 0);
+            SignInToSubject();
             Assert.Equal("1200 Oak Street", host.Find<TextBox>("streetBox").Text);
 
             host.Form.NextClick();
@@ -91,8 +97,7 @@ namespace Branevik.Tests
         [Fact]
         public void LookupOutcomesAreShown()
         {
-            host.SignIn("appraiser", "appraise1");
-            Pump(() => host.Find<TextBox>("streetBox").Text.Length > 0);
+            SignInToSubject();
             LookUp("9 Nowhere Road", "Springfield", "IL", "");
             Assert.Contains("No matches were found", host.Dialogs[0]);
             LookUp("1 Main Street", "Austin", "TX", "");
@@ -133,8 +138,7 @@ namespace Branevik.Tests
         [Fact]
         public void TicksFollowTheirRules()
         {
-            host.SignIn("appraiser", "appraise1");
-            Pump(() => host.Find<TextBox>("streetBox").Text.Length > 0);
+            SignInToSubject();
             host.Form.NextClick();
             List<EditableListView> views = new List<EditableListView>();
             foreach (Control control in WizardHost.All(host.Form.CurrentWizardControl.SecondaryControl))
@@ -161,13 +165,8 @@ namespace Branevik.Tests
         [Fact]
         public void SeveralMatchesAreListedToChooseFrom()
         {
-            host.SignIn("appraiser", "appraise1");
-            Pump(() => host.Find<TextBox>("streetBox").Text.Length > 0);
-            host.Find<TextBox>("streetBox").Text = "45 Maple Avenue";
-            host.Find<TextBox>("cityBox").Text = "";
-            host.Find<TextBox>("zipBox").Text = "";
-            host.Find<TextBox>("plus4Box").Text = "";
-            host.Form.NextClick();
+            SignInToSubject();
+            LookUp("45 Maple Avenue", "", "IL", "");
             Assert.IsType<AddressControl>(host.Form.CurrentWizardControl);
             Assert.Contains("Multiple matches", host.Dialogs[0]);
 

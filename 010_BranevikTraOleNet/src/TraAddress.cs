@@ -7,6 +7,8 @@ namespace Branevik.TraOleNet
     public class TraAddress
     {
         public readonly TraToolkit Toolkit;
+        private string mapReport;
+        private MapFileManager map;
 
         public TraAddress(TraToolkit toolkit)
         {
@@ -17,9 +19,17 @@ namespace Branevik.TraOleNet
         {
         }
 
+        /// <summary>
+        /// The map file of the report's type, read once for each report asked about in turn.
+        /// </summary>
         private MapFileManager GetMap(string report)
         {
-            return new MapFileManager(Toolkit.Config, Toolkit.GetReportType(report));
+            if (map == null || mapReport != report)
+            {
+                map = new MapFileManager(Toolkit.Config, Toolkit.GetReportType(report));
+                mapReport = report;
+            }
+            return map;
         }
 
         /// <summary>
