@@ -102,7 +102,12 @@ namespace Branevik.Tests
 
         public void ClickMenu(string text)
         {
-            foreach (ToolStripMenuItem top in Form.MainMenuStrip.Items)
+            ClickMenu(Form, text);
+        }
+
+        public static void ClickMenu(Form form, string text)
+        {
+            foreach (ToolStripMenuItem top in form.MainMenuStrip.Items)
                 foreach (ToolStripItem item in top.DropDownItems)
                     if (item.Text == text)
                         item.PerformClick();
@@ -123,6 +128,61 @@ namespace Branevik.Tests
                 File.Delete(file);
             Tra.Dispose();
             Fis.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// TelneLor.exe started as the README starts it, with TelneLor.exe.config, in an application domain
+    /// of its own. On its Login step it tells what the step shows, signs in, sets Save password and
+    /// exits with File → Exit.
+    /// </summary>
+    public sealed class ProgramRun : MarshalByRefObject
+    {
+        private string serviceUrl;
+        private string password;
+        private bool savePassword;
+        private string seen;
+
+        public static string Start(string serviceUrl, string password, bool savePassword)
+        {
+            AppDomainSetup setup = new AppDomainSetup();
+            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
+            setup.ConfigurationFile = Path.Combine(setup.ApplicationBase, "TelneLor.exe.config");
+            AppDomain domain = AppDomain.CreateDomain("TelneLor", null, setup);
+            ProgramRun run = (ProgramRun)domain.CreateInstanceAndUnwrap(typeof(ProgramRun).Assembly.FullName, typeof(ProgramRun).FullName);
+            return run.Run(serviceUrl, password, savePassword);
+        }
+
+        public string Run(string serviceUrl, string password, bool savePassword)
+        {
+            this.serviceUrl = serviceUrl;
+            this.password = password;
+            this.savePassword = savePassword;
+            Application.Idle += Drive;
+            AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TelneLor.exe"));
+            return seen;
+        }
+
+        private void Drive(object sender, EventArgs e)
+        {
+            ParentWizardForm form = Application.OpenForms.Count > 0 ? Application.OpenForms[0] as ParentWizardForm : null;
+            if (form == null || !(form.CurrentWizardControl is LoginControl))
+                return;
+            Application.Idle -= Drive;
+            Control step = form.CurrentWizardControl;
+            TextBox user = (TextBox)step.Controls.Find("usernameTextBox", true)[0];
+            TextBox pass = (TextBox)step.Controls.Find("passwordTextBox", true)[0];
+            seen = user.Text + "|" + (pass.Text.Length > 0);
+            WizardHost.Settings["ServiceUrl"] = serviceUrl;
+            if (password != null)
+            {
+                user.Text = "appraiser";
+                pass.Text = password;
+            }
+            ((CheckBox)step.Controls.Find("rememberPasswdCheckBox", true)[0]).Checked = savePassword;
+            form.NextClick();
+            seen += "|" + form.CurrentWizardControl.GetType().Name;
+            WizardHost.ClickMenu(form, "E&xit");
         }
     }
 

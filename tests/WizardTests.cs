@@ -43,6 +43,16 @@ namespace Branevik.Tests
             Assert.IsType<ResetPasswordControl>(host.Form.CurrentWizardControl);
             Assert.Equal("First street you lived on?", host.Find<TextBox>("secretQuestionTextBox").Text);
 
+            // Abort leaves the step without a reset.
+            Button abort = (Button)host.Form.Controls.Find("previousButton", true)[0];
+            Assert.True(abort.Enabled);
+            abort.PerformClick();
+            Assert.IsType<LoginControl>(host.Form.CurrentWizardControl);
+            Assert.Equal("Ready.", host.Form.StatusBarText);
+            Assert.False(abort.Enabled);
+
+            host.Find<TextBox>("usernameTextBox").Text = "appraiser";
+            host.Find<Button>("resetPasswordButton").PerformClick();
             host.Find<TextBox>("secretAnswerTextBox").Text = "elm";
             host.Form.NextClick();
             Assert.IsType<LoginControl>(host.Form.CurrentWizardControl);
@@ -83,15 +93,13 @@ namespace Branevik.Tests
         }
 
         [Fact]
-        public void ExitSavesTheSignIn()
+        public void SignInSavedOnExitOutlivesARestart()
         {
-            host.Find<CheckBox>("rememberPasswdCheckBox").Checked = true;
-            host.SignIn("appraiser", "appraise1");
-            host.Form.Close();
-            WizardHost.Settings.Reload();
-            TelneLorConfig saved = new TelneLorConfig();
-            Assert.Equal("appraiser", saved.UserId);
-            Assert.Equal("zblOPrmJrmk9OmmjlOaQmhuGDz8=", saved.Password);
+            string url = host.Fis.Url + "Service.asmx";
+            ProgramRun.Start(url, "appraise1", true);
+            // The saved password signs in by itself; unticked, it is not kept.
+            Assert.Equal("appraiser|True|AddressControl", ProgramRun.Start(url, null, false));
+            Assert.Equal("appraiser|False|LoginControl", ProgramRun.Start(url, null, false));
         }
     }
 }

@@ -77,7 +77,7 @@ namespace Branevik.TelneLor.Gui
         #region Flags
 
         public virtual bool AllowsNext { get { return true; } }
-        public virtual bool AllowsPrevious { get { return previous != null; } }
+        public virtual bool AllowsPrevious { get { return true; } }
         public virtual bool ShowOnlyOnce { get { return false; } }
         public virtual bool ShowPromptWhenExiting { get { return false; } }
         public virtual string ExitPrompt { get { return string.Empty; } }
