@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
 using Branevik.Labels;
 using Branevik.TraOleNet;
 using Branevik.Util;
@@ -30,6 +32,23 @@ namespace Branevik.Tests
             image.Position = new Point(50, 50);
             Assert.True(image.ContainsPoint(new Point(55, 55)));
             Assert.False(image.ContainsPoint(new Point(45, 45)));
+        }
+
+        [Fact]
+        public void RectangleEditorKeepsThenMovesThePointer()
+        {
+            RectangleLabel label = new RectangleLabel(120, RectangleLabelPosition.UpperLeft);
+            using (Form form = new Form())
+            {
+                form.Controls.Add(label.CreateEditor());
+                form.Show();
+                Application.DoEvents();
+                ComboBox pointer = (ComboBox)WizardHost.All(form).First(c => c is ComboBox);
+                Assert.Equal(RectangleLabelPosition.UpperLeft, pointer.SelectedItem);
+                Assert.Equal(RectangleLabelPosition.UpperLeft, label.LabelPosition);
+                pointer.SelectedItem = RectangleLabelPosition.LowerRight;
+                Assert.Equal(RectangleLabelPosition.LowerRight, label.LabelPosition);
+            }
         }
 
         [Fact]

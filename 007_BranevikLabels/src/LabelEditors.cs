@@ -45,7 +45,8 @@ namespace Branevik.Labels
             ComboBox pointer = new ComboBox();
             pointer.DropDownStyle = ComboBoxStyle.DropDownList;
             pointer.Dock = DockStyle.Top;
-            pointer.DataSource = Enum.GetValues(typeof(RectangleLabelPosition));
+            foreach (RectangleLabelPosition position in Enum.GetValues(typeof(RectangleLabelPosition)))
+                pointer.Items.Add(position);
             pointer.SelectedItem = label.LabelPosition;
             pointer.SelectedIndexChanged += delegate { label.LabelPosition = (RectangleLabelPosition)pointer.SelectedItem; };
             Controls.Add(pointer);
