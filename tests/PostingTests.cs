@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Branevik.Gui;
 using Branevik.Lib.Install;
@@ -20,10 +23,10 @@ namespace Branevik.Tests
             host.Dispose();
         }
 
-        private void Pump(Func<bool> until)
+        private static void Pump(Func<bool> until, int milliseconds = 10000)
         {
             Stopwatch watch = Stopwatch.StartNew();
-            while (!until() && watch.ElapsedMilliseconds < 10000)
+            while (!until() && watch.ElapsedMilliseconds < milliseconds)
                 Application.DoEvents();
         }
 
@@ -47,6 +50,34 @@ namespace Branevik.Tests
             throw new InvalidOperationException(text);
         }
 
+        private List<EditableListView> Views()
+        {
+            List<EditableListView> views = new List<EditableListView>();
+            foreach (Control control in WizardHost.All(host.Form.CurrentWizardControl.SecondaryControl))
+                if (control is EditableListView)
+                    views.Add((EditableListView)control);
+            return views;
+        }
+
+        /// <summary> Raises a control's event as a user's mouse or keyboard would. </summary>
+        private static void Raise(Control control, string method, EventArgs e)
+        {
+            control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null)
+                .Invoke(control, new object[] { e });
+        }
+
+        /// <summary> What the screen shows at a point of a control, once the display is up to date. </summary>
+        private static int ScreenColor(Control control, Point point)
+        {
+            Pump(() => false, 300);
+            using (Bitmap pixel = new Bitmap(1, 1))
+            {
+                using (Graphics graphics = Graphics.FromImage(pixel))
+                    graphics.CopyFromScreen(control.PointToScreen(point), Point.Empty, new Size(1, 1));
+                return pixel.GetPixel(0, 0).ToArgb();
+            }
+        }
+
         [Fact]
         public void LookupPostsSubjectAndCompsIntoTheReport()
         {
@@ -56,19 +87,38 @@ namespace Branevik.Tests
             host.Form.NextClick();
             Assert.IsType<PostDataControl>(host.Form.CurrentWizardControl);
             Assert.Equal(24, host.Form.LookupsRemainingCount);
+            List<EditableListView> views = Views();
+            EditableListView subject = views[0], comps = views[1];
+            // Mono shows the headers above the items.
+            Assert.NotEqual(Color.White.ToArgb(), ScreenColor(comps, new Point(comps.Columns[0].Width + 10, 4)));
+
+            // The window widened until the values show; a value cell clicked is edited in place.
+            host.Form.Width = 1000;
+            Rectangle zoning = Row(subject, "Zoning").SubItems[1].Bounds;
+            Raise(subject, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, zoning.X + 10, zoning.Y + 4, 0));
+            Raise(subject, "OnClick", EventArgs.Empty);
+            TextBox editor = subject.Controls.OfType<TextBox>().Single();
+            Assert.True(editor.Visible);
+            Assert.Equal("R1", editor.Text);
+            editor.Text = "R2";
+            Raise(editor, "OnLostFocus", EventArgs.Empty);
 
             PostButton("Post &Subject Data").PerformClick();
+            Assert.Equal("R2", Cell("URAR", 32));
             Assert.Equal("14-29-301-007", Cell("URAR", 34));
             Assert.Equal("14-29-301-007", Cell("FLOOD", 1));
             Assert.Equal("189000", Cell("URAR", 340));
 
             PostButton("Post &Comp Data").PerformClick();
             Assert.Contains("Please choose one or more comparables", host.Dialogs[0]);
-            EditableListView comps = null;
-            foreach (Control control in WizardHost.All(host.Form.CurrentWizardControl.SecondaryControl))
-                if (control is EditableListView && control.Parent is TabPage)
-                    comps = (EditableListView)control;
-            comps.Columns[1].Text = "Transfer to Sale 2";
+            Raise(comps, "OnColumnClick", new ColumnClickEventArgs(1));
+            ListBox options = comps.Controls.OfType<ListBox>().Single();
+            // The options stand above the list, the first one chosen.
+            Assert.Equal(SystemColors.Highlight.ToArgb(), ScreenColor(options, new Point(options.ClientSize.Width - 4, 4)));
+            options.SelectedItem = "Transfer to Sale 2";
+            Raise(options, "OnClick", EventArgs.Empty);
+            Assert.Equal("Transfer to Sale 2", comps.Columns[1].Text);
+            Assert.False(options.Visible);
             PostButton("Post &Comp Data").PerformClick();
             Assert.Equal("1180 Oak Street", Cell("URAR", 202));
             Assert.Equal("205000", Cell("URAR", 232));
@@ -140,10 +190,7 @@ namespace Branevik.Tests
         {
             SignInToSubject();
             host.Form.NextClick();
-            List<EditableListView> views = new List<EditableListView>();
-            foreach (Control control in WizardHost.All(host.Form.CurrentWizardControl.SecondaryControl))
-                if (control is EditableListView)
-                    views.Add((EditableListView)control);
+            List<EditableListView> views = Views();
             EditableListView subject = views[0], comps = views[1];
 
             Row(comps, "APN (transfers to line 2)").Checked = false;

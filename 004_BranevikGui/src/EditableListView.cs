@@ -341,6 +341,7 @@ namespace Branevik.Gui {
                         columnStartPosition + 5,
                         this.selectedItem.Bounds.Y + vertPos);
                     this.editor.Show();
+                    this.Restack();
                     this.editor.Text = cellText;
                     this.editor.SelectAll();
                     this.editor.Focus();
@@ -375,6 +376,7 @@ namespace Branevik.Gui {
                 this.dropDown.Size = new Size(width, this.dropDown.Size.Height);
                 this.dropDown.Location = new Point(startingPos, this.firstItemPosition.Y);
                 this.dropDown.Show();
+                this.Restack();
 
                 // Set the dropdown text
                 if (initalText.Equals(this.DefaultColumnText)) {
@@ -523,6 +525,29 @@ namespace Branevik.Gui {
             } else {
                 base.WndProc(ref m);
             }
+        }
+
+        /// <summary>
+        /// Mono stacks the list's own header and item area above the editor and the drop-down, and
+        /// when the list's window is made anew, the item area above the header. Adding a child
+        /// control makes it stack them all again: the shown editor or drop-down on top, then the
+        /// header, then the items.
+        /// </summary>
+        private void Restack() {
+            if (this.IsHandleCreated) {
+                using (var stacker = new Control()) {
+                    this.Controls.Add(stacker);
+                    this.Controls.Remove(stacker);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Stacks the list's parts again once they are all made.
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e) {
+            base.OnHandleCreated(e);
+            this.BeginInvoke(new MethodInvoker(this.Restack));
         }
 
         /// <summary>
