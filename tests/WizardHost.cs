@@ -142,6 +142,7 @@ namespace Branevik.Tests
         private string password;
         private bool savePassword;
         private string seen;
+        private bool driven;
 
         public static string Start(string serviceUrl, string password, bool savePassword)
         {
@@ -165,14 +166,22 @@ namespace Branevik.Tests
 
         private void Drive(object sender, EventArgs e)
         {
+            // A dialog is closed and told, so that the run ends.
+            foreach (Form open in new List<Form>(Application.OpenForms.Cast()))
+                if (open.Modal)
+                {
+                    seen += "|" + open.Text;
+                    open.Close();
+                    return;
+                }
             ParentWizardForm form = Application.OpenForms.Count > 0 ? Application.OpenForms[0] as ParentWizardForm : null;
-            if (form == null || !(form.CurrentWizardControl is LoginControl))
+            if (form == null || !(form.CurrentWizardControl is LoginControl) || driven)
                 return;
-            Application.Idle -= Drive;
+            driven = true;
             Control step = form.CurrentWizardControl;
             TextBox user = (TextBox)step.Controls.Find("usernameTextBox", true)[0];
             TextBox pass = (TextBox)step.Controls.Find("passwordTextBox", true)[0];
-            seen = user.Text + "|" + (pass.Text.Length > 0);
+            seen += user.Text + "|" + (pass.Text.Length > 0);
             WizardHost.Settings["ServiceUrl"] = serviceUrl;
             if (password != null)
             {
