@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
 using Branevik.Gui;
 using Xunit;
 
@@ -53,6 +55,41 @@ namespace Branevik.Tests
                 control.Latitude = 45;
                 Assert.Equal(45, control.Latitude);
                 Assert.Equal(raised, seen.Count);
+            }
+        }
+
+        [Fact]
+        public void DmsControlRaisesOnlyTheAssignedValue()
+        {
+            List<LatLongComponent> seen = new List<LatLongComponent>();
+            using (LatLongDMSControl control = new LatLongDMSControl())
+            {
+                control.LongitudeChanged += (sender, e) => seen.Add(e.Val);
+                LatLongComponent longitude = new LatLongComponent(120, 30, 15, false, false);
+                control.Longitude = longitude;
+                Assert.Equal(new[] { longitude }, seen);
+                Assert.Equal(longitude, control.Longitude);
+            }
+        }
+
+        [Fact]
+        public void ColumnDropDownWorksOnAnEmptyList()
+        {
+            using (EditableListView list = new EditableListView())
+            {
+                list.DefaultColumnText = "Select";
+                list.Columns.Add("", 50);
+                list.Columns.Add("", 50);
+                list.HeaderStyle = ColumnHeaderStyle.Clickable;
+                list.SetDropDownItems(new[] { "None", "Sale 1" });
+                ListBox options = list.Controls.OfType<ListBox>().Single();
+                PostingTests.Raise(list, "OnColumnClick", new ColumnClickEventArgs(1));
+                options.SelectedIndex = -1;
+                PostingTests.Raise(options, "OnKeyPress", new KeyPressEventArgs('\r'));
+                Assert.Equal("Select", list.Columns[1].Text);
+                options.SelectedIndex = 1;
+                PostingTests.Raise(options, "OnKeyPress", new KeyPressEventArgs('\r'));
+                Assert.Equal("Sale 1", list.Columns[1].Text);
             }
         }
     }

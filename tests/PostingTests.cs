@@ -60,7 +60,7 @@ namespace Branevik.Tests
         }
 
         /// <summary> Raises a control's event as a user's mouse or keyboard would. </summary>
-        private static void Raise(Control control, string method, EventArgs e)
+        internal static void Raise(Control control, string method, EventArgs e)
         {
             control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null)
                 .Invoke(control, new object[] { e });
@@ -108,6 +108,16 @@ namespace Branevik.Tests
             Assert.Equal("14-29-301-007", Cell("URAR", 34));
             Assert.Equal("14-29-301-007", Cell("FLOOD", 1));
             Assert.Equal("189000", Cell("URAR", 340));
+
+            // A value typed into a comp's cell stays in its column when a header is clicked next.
+            Rectangle proximity = Row(comps, "Proximity").SubItems[1].Bounds;
+            Raise(comps, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, proximity.X + 10, proximity.Y + 4, 0));
+            Raise(comps, "OnClick", EventArgs.Empty);
+            comps.Controls.OfType<TextBox>().Single().Text = "0.07 miles";
+            Raise(comps, "OnColumnClick", new ColumnClickEventArgs(2));
+            Raise(comps.Controls.OfType<TextBox>().Single(), "OnLostFocus", EventArgs.Empty);
+            Assert.Equal("0.07 miles", Row(comps, "Proximity").SubItems[1].Text);
+            Assert.Equal("0.31 miles", Row(comps, "Proximity").SubItems[2].Text);
 
             PostButton("Post &Comp Data").PerformClick();
             Assert.Contains("Please choose one or more comparables", host.Dialogs[0]);
@@ -219,6 +229,18 @@ namespace Branevik.Tests
 
             host.Form.NextClick();
             Assert.IsType<PostDataControl>(host.Form.CurrentWizardControl);
+        }
+    }
+
+    public class FisDataParserTests
+    {
+        [Fact]
+        public void CensusTractKeepsFewSignificantDigits()
+        {
+            string tract, fips;
+            Branevik.TelneLor.FisDataParser.ParseCensusTractAndFips("1716700000121001", out tract, out fips);
+            Assert.Equal("12", tract);
+            Assert.Equal("17167", fips);
         }
     }
 }

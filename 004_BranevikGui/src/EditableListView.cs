@@ -86,6 +86,9 @@ namespace Branevik.Gui {
         /// <summary> The number of the column to be edited. </summary>
         private int selectedColumn;
 
+        /// <summary> The column the open editor's text goes into, kept when a header click selects another. </summary>
+        private int editedColumn;
+
         #endregion
 
         #region GETSET
@@ -191,6 +194,12 @@ namespace Branevik.Gui {
         private void DropDownSelectedHelper() {
             // Get the selected item and the new text
             var selectedIndex = this.dropDown.SelectedIndex;
+            if (selectedIndex < 0) {
+                // Nothing chosen: the column keeps its text
+                this.dropDown.Hide();
+                return;
+            }
+
             String newText;
             if (selectedIndex == 0) {
                 // The user selected "none"
@@ -251,7 +260,7 @@ namespace Branevik.Gui {
         private void FocusOver(object sender, EventArgs e) {
 
             // Hide the editor, set the cell's text
-            this.selectedItem.SubItems[this.selectedColumn].Text = this.editor.Text;
+            this.selectedItem.SubItems[this.editedColumn].Text = this.editor.Text;
             this.editor.Hide();
         }
 
@@ -340,6 +349,7 @@ namespace Branevik.Gui {
                     this.editor.Location = new Point(
                         columnStartPosition + 5,
                         this.selectedItem.Bounds.Y + vertPos);
+                    this.editedColumn = this.selectedColumn;
                     this.editor.Show();
                     this.Restack();
                     this.editor.Text = cellText;
@@ -366,7 +376,7 @@ namespace Branevik.Gui {
                 this.selectedColumn = e.Column;
 
                 var columnHeader = this.Columns[this.selectedColumn];
-                var listItem = this.Items[0].SubItems[this.selectedColumn];
+                var listItem = this.Items.Count > 0 ? this.Items[0].SubItems[this.selectedColumn] : null;
                 var width = columnHeader.Width;
                 var startingPos = this.GetColumnPosition(this.selectedColumn);
 

@@ -54,17 +54,25 @@ public class LatLongDMSControl : UserControl{
 	public LatLongComponent Longitude{
 		get{return longitudeValue;}
 		set{
-			//pushes the new value into the up-down controls
-			lonMinutesUpDown.Value = value.Minutes;
-			// NumericUpDown throws ArgumentOutOfRangeException for a value outside its Minimum and
-			// Maximum, so seconds must stay within 0 to 59.99, minutes 0 to 59 and degrees 0 to
-			// 180.
-			lonSecondsUpDown.Value = (decimal)value.Seconds;
-			lonDegreesUpDown.Value = value.Degrees;
-			if(value.IsNorthOrEast)
-				lonDirComboBox.Text = EAST;
-			else
-				lonDirComboBox.Text = WEST;
+			//pushes the new value into the up-down controls, with their handlers silenced so
+			//they don't assign it again field by field
+			bool eventsDisabled = EventsDisabled;
+			EventsDisabled = true;
+			try{
+				lonMinutesUpDown.Value = value.Minutes;
+				// NumericUpDown throws ArgumentOutOfRangeException for a value outside its Minimum and
+				// Maximum, so seconds must stay within 0 to 59.99, minutes 0 to 59 and degrees 0 to
+				// 180.
+				lonSecondsUpDown.Value = (decimal)value.Seconds;
+				lonDegreesUpDown.Value = value.Degrees;
+				if(value.IsNorthOrEast)
+					lonDirComboBox.Text = EAST;
+				else
+					lonDirComboBox.Text = WEST;
+			}
+			finally{
+				EventsDisabled = eventsDisabled;
+			}
 
 			longitudeValue = value;
 			LatLongChangedEventArgs e = new LatLongChangedEventArgs( value );
@@ -78,14 +86,21 @@ public class LatLongDMSControl : UserControl{
 	public LatLongComponent Latitude{
 		get{return latitudeValue;}
 		set{
-			latMinutesUpDown.Value = value.Minutes;
-			latSecondsUpDown.Value = (decimal)value.Seconds;
-			// Same ranges as Longitude, except degrees are limited to 0 to 90.
-			latDegreesUpDown.Value = value.Degrees;
-			if(value.IsNorthOrEast)
-				latDirComboBox.Text = NORTH;
-			else
-				latDirComboBox.Text = SOUTH;
+			bool eventsDisabled = EventsDisabled;
+			EventsDisabled = true;
+			try{
+				latMinutesUpDown.Value = value.Minutes;
+				latSecondsUpDown.Value = (decimal)value.Seconds;
+				// Same ranges as Longitude, except degrees are limited to 0 to 90.
+				latDegreesUpDown.Value = value.Degrees;
+				if(value.IsNorthOrEast)
+					latDirComboBox.Text = NORTH;
+				else
+					latDirComboBox.Text = SOUTH;
+			}
+			finally{
+				EventsDisabled = eventsDisabled;
+			}
 
 			latitudeValue = value;
 			LatLongChangedEventArgs e = new LatLongChangedEventArgs( value );

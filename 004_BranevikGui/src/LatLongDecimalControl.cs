@@ -50,9 +50,10 @@ public class LatLongDecimalControl : UserControl{
 				else
 					latVal = val;
 
-				latitudeUpDown.Value = latVal;
-
+				// Stored before the up-down is set, so its handler finds the value unchanged.
 				latitudeValue = (double)latVal;
+
+				latitudeUpDown.Value = latVal;
 				OnLatitudeChanged( new ValueChangedEventArgs(Latitude) );
 			}
 		}
@@ -71,9 +72,9 @@ public class LatLongDecimalControl : UserControl{
 				else
 					lonVal = val;
 
-				longitudeUpDown.Value = lonVal;
-
 				longitudeValue = (double)lonVal;
+
+				longitudeUpDown.Value = lonVal;
 				OnLongitudeChanged( new ValueChangedEventArgs(Longitude) );
 			}
 		}

@@ -316,10 +316,10 @@ namespace Branevik.TelneLor
             if (unparsedData.Length == 16)
             {
                 string tract7 = unparsedData.Substring(5, 7);
-                // Leading zeros are dropped first, so fewer than three characters left makes
-                // Substring throw on a negative length.
+                // Leading zeros are dropped first; fewer than three characters left can hold no
+                // ".00" suffix, so the tract is kept whole.
                 string tract6 = tract7.TrimStart(new char[] { '0' });
-                int shaveStart = tract6.Length - 3;
+                int shaveStart = Math.Max(0, tract6.Length - 3);
                 string primary = tract6.Substring(0, shaveStart);
                 string sub = tract6.Substring(shaveStart);
                 // A ".00" suffix is dropped only when the last three characters are exactly that.

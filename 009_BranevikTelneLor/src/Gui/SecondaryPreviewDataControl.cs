@@ -649,7 +649,10 @@ namespace Branevik.TelneLor.Gui
 				view.ShowItemToolTips = true;
 				view.TabStop = false;
 				view.View = View.Details;
-				view.Font = listViewFont;
+				// The font set above is released once the caller's replaces it.
+				using( view.Font ) {
+					view.Font = listViewFont;
+				}
 				int remainingDataColumns;
 				remainingDataColumns = dataColumnCount - ( i * itemsPerTab );
 
