@@ -64,6 +64,9 @@ namespace Branevik.Tests
                 Assert.True(large.CurrentScaledWidth > 300);
                 Assert.Equal(118, large.CurrentScaledHeight);
                 Assert.True(large.IntersectsLabel(small));
+                // Position is each box's centre: the large box reaches back over the small one.
+                large.Position = new Point(large.CurrentScaledWidth / 2 + 60, 0);
+                Assert.True(large.IntersectsLabel(small));
                 large.Position = new Point(1000, 1000);
                 Assert.False(large.IntersectsLabel(small));
             }
@@ -97,6 +100,7 @@ namespace Branevik.Tests
         {
             LegendFloodZoneData a = Zone("X");
             Assert.Equal(a, Zone("X"));
+            Assert.Contains(Zone("X"), new HashSet<LegendFloodZoneData> { a });
             Assert.NotEqual(a, Zone("AE"));
             Assert.False(a.Equals("X"));
         }

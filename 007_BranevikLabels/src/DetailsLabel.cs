@@ -351,8 +351,9 @@ namespace Branevik.Labels
 
 		public bool IntersectsLabel(DetailsLabel label)
 		{
-			Rectangle thisRect = new Rectangle(Position, CurrentScaledSize);
-			Rectangle labelRect = new Rectangle(label.Position, label.CurrentScaledSize);
+			// Position is the box centre, so each box is taken from its own drawn path.
+			RectangleF thisRect = positionedPoints[0].GetBounds();
+			RectangleF labelRect = label.positionedPoints[0].GetBounds();
 
 			return thisRect.IntersectsWith(labelRect);
 		}
@@ -438,6 +439,7 @@ namespace Branevik.Labels
 			finally
 			{
 				g.Clip = origClip;
+				origClip.Dispose();
 			}
 		}
 
@@ -702,8 +704,8 @@ namespace Branevik.Labels
 		}
 
 		/// <summary>
-		/// Half the pointer base is the smaller of box height and width times r, with ScaleFactor
-		/// applied to both. At scale 1 and width 100: 62 * 0.25 = 15.5, rounded up to 16, so the
+		/// Half the pointer base is the smaller of box height and width times r, scaled once by
+		/// ScaleFactor. At scale 1 and width 100: 62 * 0.25 = 15.5, rounded up to 16, so the
 		/// base is 32 wide; with Line3 it is 62 * 0.2857... = 17.7, giving 18. INTERNAL_HEIGHT is
 		/// used even when Line3 enlarges the box.
 		/// </summary>
@@ -730,7 +732,6 @@ namespace Branevik.Labels
 				r = 0.2857142857142857;
 			}
 				
-			r *= ScaleFactor;
 			int aps = Convert.ToInt32(Math.Ceiling(labelSize*r));
 			int csoX = Position.X;
 			int csoY = Position.Y + 1;

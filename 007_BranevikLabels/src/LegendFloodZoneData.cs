@@ -20,9 +20,13 @@ namespace Branevik.Labels
         /// <summary> required default override, since Equals was overridden </summary>
         public override int GetHashCode()
         {
-            // Hashing stays reference-based, so two equal-by-value instances can still give
-            // different hash codes.
-            return base.GetHashCode();
+            // Hashes the fields that Equals compares, so equal-by-value instances hash alike.
+            int hash = 0;
+            foreach (string field in new string[] { CommunityName, Community, Sfha, Within250Feet, Zone, PanelNumber, PanelDate, Fips, CensusTract, Longitude, Latitude })
+            {
+                hash = hash * 31 + (field == null ? 0 : field.GetHashCode());
+            }
+            return hash;
         }
 
         /// <summary> Compares this object to another for equality by value </summary>
