@@ -42,9 +42,10 @@ namespace Branevik.Util
 
         void eventFirer_Tick(object sender, EventArgs e)
         {
-            DelayedAction();
-            // Stopping after each tick makes it one-shot: one run per assignment.
+            // Stopping before each run makes it one-shot: one run per assignment, and an action
+            // that assigns the next one keeps it scheduled.
             eventFirer.Enabled = false;
+            DelayedAction();
         }
 
         /// <summary>
