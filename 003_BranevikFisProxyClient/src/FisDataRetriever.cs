@@ -36,16 +36,12 @@ namespace Branevik.FisProxyClient
 
         public GetFisDataResult GetData()
         {
-            string userId = this.config.UserId;
-            string password = this.config.Password;
-
             using (var service = WebServiceCreator.CreateService(this.config))
             {
                 // Arguments go positionally, so street, city, state, zip, fips and apn must stay
                 // in this order to match the service signature.
-                GetFisDataResult result = service.GetFisData(
-                    userId, password, this.street, this.city, this.state, this.zip, this.fips, this.apn);
-                return result;
+                return service.GetFisData(this.config.UserId, this.config.Password,
+                    this.street, this.city, this.state, this.zip, this.fips, this.apn);
             }
         }
     }

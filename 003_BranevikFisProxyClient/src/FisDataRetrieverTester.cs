@@ -48,9 +48,7 @@ namespace Branevik.FisProxyClient
             {
                 // Throws if the file is missing or its root element does not match
                 // GetFisDataResult.
-                object result = reader.Deserialize(file);
-                var dataResult = (GetFisDataResult)result;
-                return dataResult;
+                return (GetFisDataResult)reader.Deserialize(file);
             }
         }
     }

@@ -17,14 +17,10 @@ namespace Branevik.FisProxyClient
 
         public LoginResult DoLogin()
         {
-            string userId = this.config.UserId;
-            string password = this.config.Password;
-
             // A new proxy per login, disposed as soon as the result returns.
             using (Service service = WebServiceCreator.CreateService(this.config))
             {
-                LoginResult result = service.Login(userId, password);
-                return result;
+                return service.Login(this.config.UserId, this.config.Password);
             }
         }
     }

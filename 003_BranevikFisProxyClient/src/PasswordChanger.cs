@@ -21,14 +21,9 @@ namespace Branevik.FisProxyClient
         {
             // The current credentials authenticate the change, and the config still holds the old
             // password afterward.
-            string userId = this.config.UserId;
-            string password = this.config.Password;
-
             using (var service = WebServiceCreator.CreateService(this.config))
             {
-                GeneralResult result = service.ChangePassword(userId, password, this.newSha1Password);
-
-                return result;
+                return service.ChangePassword(this.config.UserId, this.config.Password, this.newSha1Password);
             }
         }
     }

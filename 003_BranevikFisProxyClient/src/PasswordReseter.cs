@@ -25,9 +25,7 @@ namespace Branevik.FisProxyClient
             // calls.
             using (var service = WebServiceCreator.CreateService(this.config))
             {
-                GeneralResult result = service.ResetPassword(this.userName, this.secretAnswer);
-
-                return result;
+                return service.ResetPassword(this.userName, this.secretAnswer);
             }
         }
     }

@@ -24,15 +24,10 @@ namespace Branevik.FisProxyClient
         {
             // Authenticates with the config credentials, then sends the new email, question and
             // answer in that argument order.
-            string userId = this.config.UserId;
-            string password = this.config.Password;
-
             // The proxy lives only for this one call.
             using (var service = WebServiceCreator.CreateService(this.config))
             {
-                GeneralResult result = service.ChangeSecret(userId, password, this.email, this.secretQuestion, this.secretAnswer);
-
-                return result;
+                return service.ChangeSecret(this.config.UserId, this.config.Password, this.email, this.secretQuestion, this.secretAnswer);
             }
         }
     }

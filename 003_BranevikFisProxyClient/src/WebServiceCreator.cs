@@ -14,8 +14,7 @@ namespace Branevik.FisProxyClient
 
                 // A blank or whitespace-only URL keeps the proxy's default endpoint, and a null
                 // ServiceUrl throws here. A non-blank URL is assigned untrimmed.
-                string origionalServiceUrl = config.ServiceUrl.Trim();
-                if (origionalServiceUrl != string.Empty)
+                if (config.ServiceUrl.Trim() != string.Empty)
                 {
                     service.Url = config.ServiceUrl;
                 }

@@ -72,8 +72,7 @@ namespace Branevik.Gui
 
 			if(tempDir == null || tempDir.Trim().Length == 0)
 			{
-				string tempBckupDir = this.AppDataDir + "\\TEMP";
-				return tempBckupDir;
+				return this.AppDataDir + "\\TEMP";
 			}
 			return tempDir;
 		}
@@ -90,8 +89,7 @@ namespace Branevik.Gui
 			// blank.
 			if(temp == null || temp.Trim().Length == 0)
 			{
-				string tmp = Environment.GetEnvironmentVariable("TMP");
-				return tmp;
+				return Environment.GetEnvironmentVariable("TMP");
 			}
 			else
 			{

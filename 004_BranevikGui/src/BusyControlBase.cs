@@ -43,7 +43,7 @@ namespace Branevik.Gui
 
 		public void Reset()
 		{
-			Progress.DloadStartTime = DateTime.UtcNow;
+			Progress.DownloadStartTime = DateTime.UtcNow;
 			Progress.DownloadedSize = 0;
 			ProgressControl.Value = ProgressControl.Minimum;
 			UpdateUI();

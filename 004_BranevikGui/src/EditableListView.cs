@@ -380,7 +380,7 @@ namespace Branevik.Gui {
                 var width = columnHeader.Width;
                 var startingPos = this.GetColumnPosition(this.selectedColumn);
 
-                var initalText = columnHeader.Text;
+                var initialText = columnHeader.Text;
 
                 // Set the combo box to the column size and position
                 this.dropDown.Size = new Size(width, this.dropDown.Size.Height);
@@ -389,10 +389,10 @@ namespace Branevik.Gui {
                 this.Restack();
 
                 // Set the dropdown text
-                if (initalText.Equals(this.DefaultColumnText)) {
+                if (initialText.Equals(this.DefaultColumnText)) {
                     this.dropDown.Text = this.dropDown.Items[0].ToString();
                 } else {
-                    this.dropDown.Text = initalText;
+                    this.dropDown.Text = initialText;
                 }
 
                 // Focus

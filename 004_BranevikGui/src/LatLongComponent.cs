@@ -29,15 +29,15 @@ namespace Branevik.Gui
         {
             if (obj is LatLongComponent)
             {
-                LatLongComponent el = (LatLongComponent) obj;
+                LatLongComponent other = (LatLongComponent) obj;
 
                 // Seconds is compared exactly as a double; values that differ only by rounding are
                 // not equal.
-                return (IsLatitude == el.IsLatitude &&
-                        Degrees == el.Degrees &&
-                        Minutes == el.Minutes &&
-                        Seconds == el.Seconds &&
-                        IsNorthOrEast == el.IsNorthOrEast);
+                return (IsLatitude == other.IsLatitude &&
+                        Degrees == other.Degrees &&
+                        Minutes == other.Minutes &&
+                        Seconds == other.Seconds &&
+                        IsNorthOrEast == other.IsNorthOrEast);
             }
             return false;
         }
@@ -59,8 +59,7 @@ namespace Branevik.Gui
                 IsNorthOrEast,
                 IsLatitude
             };
-            string dddmmss = string.Format("{0}:{1}:{2}:{3}:{4}", args);
-            return dddmmss;
+            return string.Format("{0}:{1}:{2}:{3}:{4}", args);
         }
 
 
@@ -70,7 +69,7 @@ namespace Branevik.Gui
 
             if (isLatitude)
             {
-                maxDegrees = 90;
+                maxDegrees = LatLongControlConfig.MaxLatitude;
             }
             else
             {

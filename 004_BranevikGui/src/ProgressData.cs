@@ -14,7 +14,7 @@ namespace Branevik.Gui
 		//object locks
 		private object canceledLock;
 		private object needsToCloseLock;
-		private object dloadStartTimeLock;
+		private object downloadStartTimeLock;
 
 		//long with some specialized properties for converting to string
 		private System.Int64 currentDownloadedSize;
@@ -26,7 +26,7 @@ namespace Branevik.Gui
 		{
 			canceledLock = new object();
 			needsToCloseLock = new object();
-			dloadStartTimeLock = this;
+			downloadStartTimeLock = this;
 			// -1 marks an unknown total. GetPercent, GetTimeRemaining and GetTotalSize test for
 			// it.
 			currentTotalSize = -1;
@@ -72,18 +72,18 @@ namespace Branevik.Gui
 			}
 		}
 
-		public System.DateTime DloadStartTime
+		public System.DateTime DownloadStartTime
 		{
 			get
 			{
-				lock(this.dloadStartTimeLock)
+				lock(this.downloadStartTimeLock)
 				{
 					return this.startTime;
 				}
 			}
 			set
 			{
-				lock(this.dloadStartTimeLock)
+				lock(this.downloadStartTimeLock)
 				{
 					this.startTime = value;
 				}
@@ -153,7 +153,7 @@ namespace Branevik.Gui
 				
 			//compute remaining seconds
 			System.DateTime currentTime = DateTime.UtcNow;
-			System.TimeSpan diff = currentTime - DloadStartTime;			
+			System.TimeSpan diff = currentTime - DownloadStartTime;			
 			System.Int64 bytesRemaining = total - downloaded;
 			
 			//get number of seconds per byte
@@ -220,32 +220,28 @@ namespace Branevik.Gui
 
 		public System.String GetDownloadSpeed()
 		{
-			System.Int64 dlonloaded = this.DownloadedSize;
-			System.Int64 total = this.TotalSize;
+			System.Int64 downloaded = this.DownloadedSize;
 					
-			System.Decimal kilobytes = Convert.ToDecimal(dlonloaded) / 1000;
-			System.Decimal.Round(kilobytes, 2);
+			System.Decimal kilobytes = Convert.ToDecimal(downloaded) / 1000;
 			
 			decimal	seconds = new decimal(0);
-			decimal KBSperSec = new decimal(0);			
+			decimal kilobytesPerSecond = new decimal(0);			
 			
 			// Speed stays 0 KB/s until bytes arrive and time has passed. Example: 500,000 bytes
 			// over 10 s is 500 KB / 10 = 50 KB/s, rounded to whole KB.
-			if (dlonloaded != 0) // if we downloaded at all
+			if (downloaded != 0) // if we downloaded at all
 			{
 				System.DateTime currentTime = DateTime.UtcNow;
-				System.TimeSpan diffSeconds = currentTime - DloadStartTime;
+				System.TimeSpan diffSeconds = currentTime - DownloadStartTime;
 				seconds = Convert.ToDecimal(diffSeconds.TotalSeconds);
 
 				if(seconds != new decimal(0))
 				{
-					decimal KBSperSecTemp = kilobytes / seconds;
-					KBSperSec = decimal.Round(KBSperSecTemp, 0);
+					kilobytesPerSecond = decimal.Round(kilobytes / seconds, 0);
 				}
 			}
 
-			string downloaded = KBSperSec.ToString() + " KB/s";	
-			return downloaded;
+			return kilobytesPerSecond.ToString() + " KB/s";
 		}
 
 		public System.String GetDownloadedSize()
@@ -253,37 +249,34 @@ namespace Branevik.Gui
 			// While nothing is downloaded, this getter also moves the start time to now. Speed and
 			// time remaining therefore count from the last poll before data arrived. KB here is
 			// 1000 bytes.
-			System.Int64 dlonloaded = this.DownloadedSize;
-			System.Int64 total = this.TotalSize; 
+			System.Int64 downloaded = this.DownloadedSize;
 
-			System.Decimal kilobytes = Convert.ToDecimal(dlonloaded) / 1000;
-			System.Decimal kilobTruncated = System.Decimal.Round(kilobytes, 2);
+			System.Decimal kilobytes = Convert.ToDecimal(downloaded) / 1000;
+			System.Decimal kilobytesRounded = System.Decimal.Round(kilobytes, 2);
 			
 			// if we are starting out, reset the start time
-			if (dlonloaded == 0)
-				DloadStartTime = DateTime.UtcNow;
+			if (downloaded == 0)
+				DownloadStartTime = DateTime.UtcNow;
 									
-			string downloaded = kilobTruncated.ToString() + " KB";	
-			return downloaded;
+			return kilobytesRounded.ToString() + " KB";
 		}		
 		
 		public int GetPercent()
 		{					
-			System.Decimal aDownloaded = Convert.ToDecimal(this.DownloadedSize);
-			System.Decimal aTotal = Convert.ToDecimal(this.TotalSize);				
+			System.Decimal downloaded = Convert.ToDecimal(this.DownloadedSize);
+			System.Decimal total = Convert.ToDecimal(this.TotalSize);				
 
-			if (aTotal == -1)
+			if (total == -1)
 				return -1;
 
-			if(aTotal == 0)
+			if(total == 0)
 				return 100;
 
 			// decimal.Round uses banker's rounding, so 12.5% shows 12 and 13.5% shows 14. A total
 			// of 0 reports 100.
-			System.Decimal percent = (aDownloaded / aTotal) * 100;			
+			System.Decimal percent = (downloaded / total) * 100;			
 			percent = decimal.Round(percent, 0);			
-			int percentInt = Convert.ToInt32(percent);
-			return percentInt;
+			return Convert.ToInt32(percent);
 		}		
 
 		public System.String GetPercentString()
@@ -307,12 +300,10 @@ namespace Branevik.Gui
 			if (total == -1)
 				return "Unknown";
 			
-			System.Decimal aTotal = Convert.ToDecimal(total);
-			System.Decimal kiloTotal = aTotal / 1000;
+			System.Decimal kiloTotal = Convert.ToDecimal(total) / 1000;
 			kiloTotal = System.Decimal.Round(kiloTotal, 2);
 
-			string totalSize = kiloTotal.ToString() + " KB";	
-			return totalSize;
+			return kiloTotal.ToString() + " KB";
 		}		
 	}
 }

@@ -280,8 +280,7 @@ namespace Branevik.Labels
         /// <summary> Returns a text editing control for this, always TextLabelEditor. </summary>
         public override Control CreateEditor()
         {
-            TextLabelColorEditor editor = new TextLabelColorEditor(this);
-            return editor;
+            return new TextLabelColorEditor(this);
         }
 
         public AbstractTextLabel(int graphicsPathCount)

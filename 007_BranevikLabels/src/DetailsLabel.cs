@@ -58,8 +58,7 @@ namespace Branevik.Labels
 			get
 			{
 				// Rounds up after scaling: width 101 at 1.25 is 126.25, giving 127.
-				int width = (int)Math.Ceiling(this.width * ScaleFactor);
-				return width;
+				return (int)Math.Ceiling(this.width * ScaleFactor);
 			}
 		}
 
@@ -75,9 +74,7 @@ namespace Branevik.Labels
 
 				// Unlike the width, this truncates after scaling: a 79-unit box at scale 1.5 gives
 				// (int)118.5 = 118. The extra 17 matches the box growth in CreateRectanglePoints.
-				int scaledHeight = (int)(Math.Ceiling((float)height) * ScaleFactor);
-
-				return scaledHeight;
+				return (int)(Math.Ceiling((float)height) * ScaleFactor);
 			}
 		}
 
@@ -85,8 +82,7 @@ namespace Branevik.Labels
 		{
 			get
 			{
-				Size ret = new Size(CurrentScaledWidth, CurrentScaledHeight);
-				return ret;
+				return new Size(CurrentScaledWidth, CurrentScaledHeight);
 			}
 		}
 
@@ -290,11 +286,7 @@ namespace Branevik.Labels
 		{
 			get
 			{
-				float designWidth = (float)INTERNAL_WIDTH;
-				float scaledWidthFloat = designWidth * ScaleFactor;
-				int width = (int)Math.Ceiling(scaledWidthFloat);
-
-				return width;
+				return (int)Math.Ceiling(INTERNAL_WIDTH * ScaleFactor);
 			}
 		}
 		#endregion
@@ -455,8 +447,8 @@ namespace Branevik.Labels
 			try
 			{		
 				RectangleF visibleArea = g.VisibleClipBounds;
-				int visibleWidth = Convert.ToInt32(Math.Floor(Convert.ToDouble(visibleArea.Width)));
-				int visibleHeight = Convert.ToInt32(Math.Floor(Convert.ToDouble(g.VisibleClipBounds.Height)));	
+				int visibleWidth = Convert.ToInt32(Math.Floor(visibleArea.Width));
+				int visibleHeight = Convert.ToInt32(Math.Floor(g.VisibleClipBounds.Height));	
 
 				int xPosition = (visibleWidth / 2) - 3;
 				int yPosition = (visibleHeight / 2) - 10;
@@ -613,8 +605,8 @@ namespace Branevik.Labels
 			// Built in design units centred on Position, then scaled about Position. Half sizes
 			// round up, so a width of 101 gives a box 102 wide. A non-empty Line3 moves only the
 			// bottom edge, by 17, taking the height from 62 to 79.
-			int halfWidth = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(width) / 2.0));
-			int halfHeight = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(INTERNAL_HEIGHT) / 2.0));
+			int halfWidth = Convert.ToInt32(Math.Ceiling(width / 2.0));
+			int halfHeight = Convert.ToInt32(Math.Ceiling(INTERNAL_HEIGHT / 2.0));
 
 			int xMin = Position.X - halfWidth;
 			int xMax = Position.X + halfWidth;
@@ -645,8 +637,8 @@ namespace Branevik.Labels
 
 		private void CreateTitleRectanglePoints()
 		{
-			int halfWidth = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(width) / 2.0));
-			int halfHeight = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(INTERNAL_HEIGHT) / 2.0));
+			int halfWidth = Convert.ToInt32(Math.Ceiling(width / 2.0));
+			int halfHeight = Convert.ToInt32(Math.Ceiling(INTERNAL_HEIGHT / 2.0));
 
 			int xMin = Position.X - halfWidth;
 			int xMax = Position.X + halfWidth;
@@ -733,13 +725,13 @@ namespace Branevik.Labels
 			}
 				
 			int aps = Convert.ToInt32(Math.Ceiling(labelSize*r));
-			int csoX = Position.X;
-			int csoY = Position.Y + 1;
+			int centerX = Position.X;
+			int centerY = Position.Y + 1;
 			int apslX = Position.X - aps;
 			int apslY = Position.Y;
 			int apsrX = Position.X + aps;
 			int apsrY = Position.Y;
-			Point centerPoint = new Point(csoX, csoY);
+			Point centerPoint = new Point(centerX, centerY);
 			Point attachPointLeftStart = new Point(apslX, apslY);
 			Point attachPointRightStart = new Point(apsrX, apsrY);
 
@@ -766,8 +758,7 @@ namespace Branevik.Labels
 		#region Editor stuff
 		public override Control CreateEditor()
 		{
-			DetailsLabelEditor editor = new DetailsLabelEditor(this, checkedDelegate);
-			return editor;
+			return new DetailsLabelEditor(this, checkedDelegate);
 		}
 
 		/// <summary>

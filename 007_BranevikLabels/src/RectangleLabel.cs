@@ -45,19 +45,19 @@ namespace Branevik.Labels
         /// <summary> Renders these positionedPoints to the thumbnail for this label. </summary>
         public override void PaintThumbnail(Graphics g)
         {
-            Point oldp = this.Position;
+            Point originalPosition = this.Position;
             try
             {
                 RectangleF newBounds = g.VisibleClipBounds;
-                int bitmapWidth = Convert.ToInt32(Math.Floor(Convert.ToDouble(newBounds.Width)));
-                int bitmapHeight = Convert.ToInt32(Math.Floor(Convert.ToDouble(g.VisibleClipBounds.Height)));
+                int bitmapWidth = Convert.ToInt32(Math.Floor(newBounds.Width));
+                int bitmapHeight = Convert.ToInt32(Math.Floor(g.VisibleClipBounds.Height));
                 // The label is recentred in the thumbnail using half its size and half the visible
                 // bounds, for example an 80 by 40 label in a 100 by 100 area goes to (10, 30).
-                int oldWidth = this.width / 2;
-                int oldHeight = this.height / 2;
-                int newWidth = (bitmapWidth / 2) - oldWidth;
-                int newHeight = (bitmapHeight / 2) - oldHeight;
-                Position = new Point(newWidth, newHeight);
+                int halfWidth = this.width / 2;
+                int halfHeight = this.height / 2;
+                int newX = (bitmapWidth / 2) - halfWidth;
+                int newY = (bitmapHeight / 2) - halfHeight;
+                Position = new Point(newX, newY);
                 using (SolidBrush b = new SolidBrush(Color.Black))
                 {
                     using (Pen p = new Pen(Color.Black))
@@ -69,7 +69,7 @@ namespace Branevik.Labels
             finally
             {
                 // The real position is put back even if painting throws.
-                Position = oldp;
+                Position = originalPosition;
             }
         }
 
@@ -247,7 +247,7 @@ namespace Branevik.Labels
             width = initialWidth;
             // The height is fixed at half the initial width, rounded up, for example 101 gives 51;
             // only the width changes when text changes.
-            height = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(width) / 2.0));
+            height = Convert.ToInt32(Math.Ceiling(width / 2.0));
             CreateRectanglePoints();
             // Setting the property builds the pointer line and raises the change events.
             this.LabelPosition = labelPosition;

@@ -62,8 +62,7 @@ namespace Branevik.Labels
             // Rounded up so the legend never gets less height than the ratio asks for; for a width
             // of 640 this returns 270.
             float unrounded = LegendHeightToWidthRatio * width;
-            int legHeight = Convert.ToInt32(Math.Ceiling((double)unrounded));
-            return legHeight;
+            return Convert.ToInt32(Math.Ceiling(unrounded));
         }
 
         /// <summary> Returns the clipping region of this object.  This can return null if it has no positionedPoints inside the given request region. </summary>
@@ -355,9 +354,7 @@ namespace Branevik.Labels
             }
             // Counts only the entries that start a new row; with the entries built here that is 10
             // of 12.
-            int regCount = entries.Length - specialCount;
-            int whole = regCount;
-            return whole;
+            return entries.Length - specialCount;
         }
 
         private DeterminationEntry[] CreateDeterminationEntries(LegendFloodZoneData zoneData)
