@@ -66,7 +66,6 @@ namespace Branevik.TelneLor
             try
             {
                 xr = XmlReader.Create(path);
-                CellIdConfig ret;
                 XmlSerializer ds = new XmlSerializer(typeof(CellIdConfig));
 
                 // CanDeserialize checks only whether the root element matches; a file with a valid
@@ -78,9 +77,7 @@ namespace Branevik.TelneLor
                     throw new CellIdConfigException(err);
                 }
 
-                object into = ds.Deserialize(xr);
-                ret = (CellIdConfig)into;
-                return ret;
+                return (CellIdConfig)ds.Deserialize(xr);
             }
             finally
             {

@@ -47,8 +47,7 @@ namespace Branevik.TelneLor
             AssessmentInfo info = results.AssessmentInfo;
             if (info != null)
             {
-                Type infoType = typeof(AssessmentInfo);
-                SetPublicNullStringsToEmpty(infoType, info);
+                SetPublicNullStringsToEmpty(typeof(AssessmentInfo), info);
             }
 
             ComparableSale[] sales = results.ComparableSales;
@@ -56,26 +55,23 @@ namespace Branevik.TelneLor
             {
                 foreach (ComparableSale sale in sales)
                 {
-                    Type saleType = typeof(ComparableSale);
-                    SetPublicNullStringsToEmpty(saleType, sale);
+                    SetPublicNullStringsToEmpty(typeof(ComparableSale), sale);
                     if (sale.PriorSales != null)
                     {
                         foreach (PriorSale priorSale in sale.PriorSales)
                         {
-                            Type priorSaleType = typeof(PriorSale);
-                            SetPublicNullStringsToEmpty(priorSaleType, priorSale);
+                            SetPublicNullStringsToEmpty(typeof(PriorSale), priorSale);
                         }
                     }
                 }
             }
 
-            Transfer[] tranHis = results.TransferHistory;
-            if (tranHis != null)
+            Transfer[] transfers = results.TransferHistory;
+            if (transfers != null)
             {
-                foreach (Transfer transfer in tranHis)
+                foreach (Transfer transfer in transfers)
                 {
-                    Type tranType = typeof(Transfer);
-                    SetPublicNullStringsToEmpty(tranType, transfer);
+                    SetPublicNullStringsToEmpty(typeof(Transfer), transfer);
                 }
             }
         }
@@ -163,13 +159,11 @@ namespace Branevik.TelneLor
             }
             if (zeroDay)
             {
-                string s = result.ToString("MM/yyyy");
-                return s;
+                return result.ToString("MM/yyyy");
             }
             if (success)
             {
-                string s = result.ToShortDateString();
-                return s;
+                return result.ToShortDateString();
             }
             return data;
         }
@@ -183,8 +177,7 @@ namespace Branevik.TelneLor
             data = data.Trim();
             if (data.Length == 4)
             {
-                bool success = int.TryParse(data, out year);
-                return success;
+                return int.TryParse(data, out year);
             }
             year = 0;
             return false;
@@ -304,8 +297,7 @@ namespace Branevik.TelneLor
                 }
             }
 
-            string res = sb.ToString();
-            return res;
+            return sb.ToString();
         }
 
         public static void ParseCensusTractAndFips(string unparsedData, out string censusTract, out string fips)

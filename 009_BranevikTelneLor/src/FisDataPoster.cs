@@ -336,20 +336,20 @@ namespace Branevik.TelneLor
         /// Returns whether the box was checked. Unlike SetCellHelper, an empty or non-"yes" value
         /// actively clears the box.
         /// </summary>
-        private bool SetCheckBoxHelper(string var, string data)
+        private bool SetCheckBoxHelper(string cellId, string data)
         {
             string localData = data.Trim();
-            string x;
+            string mark;
             bool result = String.Compare(localData, "yes", true) == 0;
             if (result)
             {
-                x = "X";
+                mark = "X";
             }
             else
             {
-                x = String.Empty;
+                mark = String.Empty;
             }
-            SetCellHelperHelper(var, x);
+            SetCellInAddenda(cellId, mark);
             return result;
         }
 
@@ -357,11 +357,11 @@ namespace Branevik.TelneLor
         /// Empty text is never written, so a missing record value keeps whatever the cell already
         /// holds.
         /// </summary>
-        private void SetCellHelper(string var, string data)
+        private void SetCellHelper(string cellId, string data)
         {
             if (data.Length > 0)
             {
-                SetCellHelperHelper(var, data);
+                SetCellInAddenda(cellId, data);
             }
         }
 
@@ -369,11 +369,11 @@ namespace Branevik.TelneLor
         /// The value is written once for each addendum named by the map file. With an empty list,
         /// nothing is posted.
         /// </summary>
-        private void SetCellHelperHelper(string var, string data)
+        private void SetCellInAddenda(string cellId, string data)
         {
             foreach (string addendum in addendaList)
             {
-                toolkit.SetCellByMapFileId(mapManager, activeReport, addendum, var, data);
+                toolkit.SetCellByMapFileId(mapManager, activeReport, addendum, cellId, data);
             }
         }
 

@@ -38,16 +38,16 @@ namespace Branevik.TelneLor
 
                 using (TraOleWrapper tw = new TraOleWrapper())
                 {
-                    TraToolkit toollkit = new TraToolkit(tw, tc);
+                    TraToolkit toolkit = new TraToolkit(tw, tc);
                     if (tw.IsRunning() == true)
                     {
                         // do version check
-                        float traVersion = toollkit.GetTraVersionAsFloat();
+                        float traVersion = toolkit.GetTraVersionAsFloat();
                         versionCheckOk = (traVersion >= settings.MinTraVersion);
 
                         if (versionCheckOk == true)
                         {
-                            reportPath = toollkit.GetActiveReport();
+                            reportPath = toolkit.GetActiveReport();
                         }
                     }
                 }

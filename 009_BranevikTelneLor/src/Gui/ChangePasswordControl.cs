@@ -36,8 +36,7 @@ namespace Branevik.TelneLor.Gui
             try
             {
                 owner.StatusBarText = "Ready.";
-                AbstractWizardElement ace = new LoginControl(null, owner);
-                return ace;
+                return new LoginControl(null, owner);
             }
             catch (Exception)
             {
@@ -138,8 +137,7 @@ namespace Branevik.TelneLor.Gui
                                 owner.TelneLorSettings.Password = hashedNewPassword;
                                 owner.StatusBarText = "Password change succeeded.  Ready.";
 
-                                AbstractWizardElement ace = new LoginControl(null, owner);
-                                return ace;
+                                return new LoginControl(null, owner);
                             }
                         }
 
@@ -158,8 +156,7 @@ namespace Branevik.TelneLor.Gui
         private BusyControlThreadedRetriever<FisProxyClient.FisService.GeneralResult> GetThreadedChangePassword(BusyControl busyIndicator, FisProxyClient.PasswordChanger input)
         {
             ArglessGenericMethod<FisProxyClient.FisService.GeneralResult> agm = new ArglessGenericMethod<FisProxyClient.FisService.GeneralResult>(input.ChangePassword);
-            BusyControlThreadedRetriever<FisProxyClient.FisService.GeneralResult> btr = new BusyControlThreadedRetriever<FisProxyClient.FisService.GeneralResult>(owner, busyIndicator, agm);
-            return btr;
+            return new BusyControlThreadedRetriever<FisProxyClient.FisService.GeneralResult>(owner, busyIndicator, agm);
         }
 
         #endregion

@@ -337,10 +337,8 @@ namespace Branevik.TelneLor.Gui
         {
             ArglessGenericMethod<FisProxyClient.FisService.GeneralResult> client =
                 new ArglessGenericMethod<FisProxyClient.FisService.GeneralResult>(input.ChangeSecret);
-            BusyControlThreadedRetriever<FisProxyClient.FisService.GeneralResult> ret =
-                new BusyControlThreadedRetriever<FisProxyClient.FisService.GeneralResult>(
-                    owner, busyIndicator, client);
-            return ret;
+            return new BusyControlThreadedRetriever<FisProxyClient.FisService.GeneralResult>(
+                owner, busyIndicator, client);
         }
 
         /// <summary>

@@ -312,9 +312,7 @@ namespace Branevik.TelneLor.Gui
 		{
 			LibGui.ArglessGenericMethod<FisProxyClient.FisService.LoginResult> m = 
 				new LibGui.ArglessGenericMethod<FisProxyClient.FisService.LoginResult>( input.DoLogin ) ;
-			BusyControlThreadedRetriever<FisProxyClient.FisService.LoginResult> btr =
-				new BusyControlThreadedRetriever<FisProxyClient.FisService.LoginResult>(owner, busyIndicator, m) ;
-			return btr ;
+			return new BusyControlThreadedRetriever<FisProxyClient.FisService.LoginResult>(owner, busyIndicator, m) ;
 		}
 		
 		public override void InitFocus()

@@ -1109,8 +1109,7 @@ namespace Branevik.TelneLor.Gui
 		}
 		private AbstractWizardElement NewLoginHelper()
 		{
-			AbstractWizardElement control = new LoginControl(null, this);
-			return control;
+			return new LoginControl(null, this);
 		}
         private void changePasswordToolStripMenuItem_Click(object sender, EventArgs e)
         {

@@ -147,9 +147,7 @@ namespace Branevik.TelneLor.Gui
 		{
 			LibGui.ArglessGenericMethod<FisProxyClient.FisService.GeneralResult> m = 
 				new LibGui.ArglessGenericMethod<FisProxyClient.FisService.GeneralResult>( input.ResetPassword ) ;
-			BusyControlThreadedRetriever<FisProxyClient.FisService.GeneralResult> btr =
-				new BusyControlThreadedRetriever<FisProxyClient.FisService.GeneralResult>(owner, busyIndicator, m) ;
-			return btr ;
+			return new BusyControlThreadedRetriever<FisProxyClient.FisService.GeneralResult>(owner, busyIndicator, m) ;
 		}
 
 		private void InitHelp()

@@ -153,17 +153,17 @@ namespace Branevik.TelneLor.Gui
         /// </summary>
         private int GetCompsPerTab(int viewWidth)
         {
-            const int minWidthFacteredOut = 450;
+            const int minWidthFactoredOut = 450;
 
-            if (viewWidth <= minWidthFacteredOut)
+            if (viewWidth <= minWidthFactoredOut)
             {
                 return 2;
             }
             else
             {
-                int adjustedWidth = viewWidth - minWidthFacteredOut;
-                int additonalCompsPerTab = adjustedWidth / columnWidth;
-                int compsPerTab = 2 + additonalCompsPerTab;
+                int adjustedWidth = viewWidth - minWidthFactoredOut;
+                int additionalCompsPerTab = adjustedWidth / columnWidth;
+                int compsPerTab = 2 + additionalCompsPerTab;
                 return compsPerTab;
             }
         }
