@@ -102,15 +102,15 @@ namespace Branevik.Gui {
 			}
 				
 			using(BusyDialog busyIndicator = new BusyDialog("Downloading update.")){
-				BusyDialogThreadedRetriever<object> updateChecker = this.GetThreadedUpdateDownloader(busyIndicator, url, destination);
-				Thread thrd = updateChecker.Exec();
-				if( updateChecker.IsCanceled()){
+				BusyDialogThreadedRetriever<object> updateDownloader = this.GetThreadedUpdateDownloader(busyIndicator, url, destination);
+				Thread thrd = updateDownloader.Exec();
+				if( updateDownloader.IsCanceled()){
 					thrd.Join();
 					File.Delete(destination);
 					return;
-				} else if(updateChecker.HasError()) {
+				} else if(updateDownloader.HasError()) {
 					try{
-						Exception e = updateChecker.Error;
+						Exception e = updateDownloader.Error;
 						IOUtility.ShowErrorDialog(null, e.Message);
 						return;
 					}finally{
@@ -160,8 +160,8 @@ namespace Branevik.Gui {
 		
 		private BusyDialogThreadedRetriever<object> GetThreadedUpdateDownloader(BusyDialog busyIndicator, string updateUrl, string setupPath){
 			UrlDownloader downloader = new UrlDownloader(-1);
-			ReturnNullObjectDownloadFile getInfo = new ReturnNullObjectDownloadFile(updateUrl, setupPath, downloader);
-			ArglessGenericMethod<object> op = new ArglessGenericMethod<object>(getInfo.DownloadFile);
+			ReturnNullObjectDownloadFile downloadFile = new ReturnNullObjectDownloadFile(updateUrl, setupPath, downloader);
+			ArglessGenericMethod<object> op = new ArglessGenericMethod<object>(downloadFile.DownloadFile);
 			
 			BusyDialogThreadedRetriever<object> updater = new BusyDialogThreadedRetriever<object>(null, busyIndicator, op);
 			this.ConnectBusyDialog(busyIndicator.Progress, downloader);

@@ -842,17 +842,17 @@ namespace Branevik.Labels
 
 				if (string.Compare(title, subjectString, true) == 0)
 				{
-					string line2p = addresser.GetSubjectInfo(label.Report, TraAddressPart.City);
-					string line2s = addresser.GetSubjectInfo(label.Report, TraAddressPart.State);
-					string line2t = addresser.GetSubjectInfo(label.Report, TraAddressPart.Zip);
+					string city = addresser.GetSubjectInfo(label.Report, TraAddressPart.City);
+					string state = addresser.GetSubjectInfo(label.Report, TraAddressPart.State);
+					string zip = addresser.GetSubjectInfo(label.Report, TraAddressPart.Zip);
 				  
 					line1 = addresser.GetSubjectInfo(label.Report, TraAddressPart.Street);
-					line2 = line2p;
-					if (line2p.Trim().Length > 0)
+					line2 = city;
+					if (city.Trim().Length > 0)
 					{
 						line2 += ",";
 					}
-					line2 = line2 + " " + line2s + " " + line2t;
+					line2 = line2 + " " + state + " " + zip;
 				}
 				else
 				{

@@ -368,7 +368,7 @@ namespace Branevik.Labels
             DeterminationEntry longitudeData = new DeterminationEntry("Longitude:", zoneData.Longitude, 0, 67, false);
             DeterminationEntry sfhaData = new DeterminationEntry("SFHA (Flood Zone):", zoneData.Sfha, 0, 112, false);
             DeterminationEntry within250Data = new DeterminationEntry("Within 250 ft. of multiple flood zones:", zoneData.Within250Feet, 0, 195, false);
-            DeterminationEntry zoneData2 = new DeterminationEntry("Zone:", zoneData.Zone, 0, 41, false);
+            DeterminationEntry zoneEntry = new DeterminationEntry("Zone:", zoneData.Zone, 0, 41, false);
             DeterminationEntry panelNumber = new DeterminationEntry("Panel:", zoneData.PanelNumber,  0, 43, false);
             DeterminationEntry panelDateData = new DeterminationEntry("Panel Date:", zoneData.PanelDate, 123, 70, true);
             DeterminationEntry fips = new DeterminationEntry("FIPS Code:", zoneData.Fips,  0, 69, false);
@@ -377,7 +377,7 @@ namespace Branevik.Labels
             // This order is the row order in the determination column; Panel Date and Census Tract
             // must follow the entry whose row they share.
             DeterminationEntry[] entries = new DeterminationEntry[] { latitudeData, longitudeData, 
-                communityNameTitle, communityNameData, communityCodeData, sfhaData, within250Data, zoneData2,
+                communityNameTitle, communityNameData, communityCodeData, sfhaData, within250Data, zoneEntry,
                 panelNumber, panelDateData, fips, censusData };
 
             return entries;
