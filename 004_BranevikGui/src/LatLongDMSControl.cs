@@ -132,16 +132,14 @@ public class LatLongDMSControl : UserControl{
 		// Each edit rebuilds the whole component from the stored value plus the one changed field;
 		// the last argument is true for every latitude and false for every longitude in this
 		// class.
-		LatLongComponent tmpLatitude = new LatLongComponent(newLatDegrees, Latitude.Minutes, Latitude.Seconds, Latitude.IsNorthOrEast, true);
-		Latitude =  tmpLatitude;
+		Latitude = new LatLongComponent(newLatDegrees, Latitude.Minutes, Latitude.Seconds, Latitude.IsNorthOrEast, true);
 	}
 
 	private void latMinutesUpDown_ValueChanged(object sender, System.EventArgs e){
 		if (EventsDisabled)
 			return;
 		int newLatMinutes = (int) Math.Truncate(latMinutesUpDown.Value);
-		LatLongComponent tmpLatitude = new LatLongComponent(Latitude.Degrees, newLatMinutes, Latitude.Seconds, Latitude.IsNorthOrEast, true);
-		Latitude =  tmpLatitude;
+		Latitude = new LatLongComponent(Latitude.Degrees, newLatMinutes, Latitude.Seconds, Latitude.IsNorthOrEast, true);
 	}
 
 
@@ -149,8 +147,7 @@ public class LatLongDMSControl : UserControl{
 		if (EventsDisabled)
 			return;
 		double lat = (double)latSecondsUpDown.Value;
-		LatLongComponent tmpLatitude = new LatLongComponent(Latitude.Degrees, Latitude.Minutes, lat,Latitude.IsNorthOrEast, true);
-		Latitude =  tmpLatitude;
+		Latitude = new LatLongComponent(Latitude.Degrees, Latitude.Minutes, lat,Latitude.IsNorthOrEast, true);
 	}
 
 
@@ -158,25 +155,22 @@ public class LatLongDMSControl : UserControl{
 		if (EventsDisabled)
 			return;
 		// Any text other than "N", including "S" or empty, is treated as south.
-		bool dir = latDirComboBox.Text.Equals( NORTH );
-		LatLongComponent tmpLatitude = new LatLongComponent(Latitude.Degrees, Latitude.Minutes, Latitude.Seconds, dir, true);
-		Latitude =  tmpLatitude;
+		bool isNorth = latDirComboBox.Text.Equals( NORTH );
+		Latitude = new LatLongComponent(Latitude.Degrees, Latitude.Minutes, Latitude.Seconds, isNorth, true);
 	}
 
 	private void lonDegreesUpDown_ValueChanged(object sender, System.EventArgs e){
 		if (EventsDisabled)
 			return;
 		int newLonDegrees = (int) Math.Truncate(lonDegreesUpDown.Value);
-		LatLongComponent tmpLongitude = new LatLongComponent(newLonDegrees, Longitude.Minutes, Longitude.Seconds, Longitude.IsNorthOrEast, false);
-		Longitude =  tmpLongitude;
+		Longitude = new LatLongComponent(newLonDegrees, Longitude.Minutes, Longitude.Seconds, Longitude.IsNorthOrEast, false);
 	}
 
 	private void lonMinutesUpDown_ValueChanged(object sender, System.EventArgs e){
 		if (EventsDisabled)
 			return;
 		int newLonMinutes = (int) Math.Truncate(lonMinutesUpDown.Value);
-		LatLongComponent tmpLongitude = new LatLongComponent(Longitude.Degrees, newLonMinutes, Longitude.Seconds, Longitude.IsNorthOrEast, false);
-		Longitude =  tmpLongitude;
+		Longitude = new LatLongComponent(Longitude.Degrees, newLonMinutes, Longitude.Seconds, Longitude.IsNorthOrEast, false);
 	}
 
 
@@ -184,8 +178,7 @@ public class LatLongDMSControl : UserControl{
 		if (EventsDisabled)
 			return;
 		double lon = (double)lonSecondsUpDown.Value;
-		LatLongComponent tmpLongitude = new LatLongComponent(Longitude.Degrees, Longitude.Minutes, lon,Longitude.IsNorthOrEast, false);
-		Longitude =  tmpLongitude;
+		Longitude = new LatLongComponent(Longitude.Degrees, Longitude.Minutes, lon,Longitude.IsNorthOrEast, false);
 	}
 
 
@@ -193,9 +186,8 @@ public class LatLongDMSControl : UserControl{
 		if (EventsDisabled)
 			return;
 		// Any text other than "E" is treated as west.
-		bool dir = lonDirComboBox.Text.Equals( EAST );
-		LatLongComponent tmpLongitude = new LatLongComponent(Longitude.Degrees, Longitude.Minutes, Longitude.Seconds, dir, false);
-		Longitude =  tmpLongitude;
+		bool isEast = lonDirComboBox.Text.Equals( EAST );
+		Longitude = new LatLongComponent(Longitude.Degrees, Longitude.Minutes, Longitude.Seconds, isEast, false);
 	}
 
 	#endregion // Nested Event Handlers
@@ -212,8 +204,8 @@ public class LatLongDMSControl : UserControl{
 		InitializeComponent();
 
 		// Degrees are never negative; the hemisphere is carried by the direction flag.
-		latDegreesUpDown.Maximum = 90;
-		latDegreesUpDown.Minimum = 0;
+		latDegreesUpDown.Maximum = LatLongControlConfig.MaxLatitude;
+		latDegreesUpDown.Minimum = LatLongControlConfig.MinLatitude;
 		lonDegreesUpDown.Maximum = 180;
 		lonDegreesUpDown.Minimum = 0;
 

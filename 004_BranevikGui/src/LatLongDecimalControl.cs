@@ -101,7 +101,7 @@ public class LatLongDecimalControl : UserControl{
 			LongitudeChanged( this, e );
 	}
 
-	#endregion // Public Delegate Handers
+	#endregion // Public Delegate Handlers
 
 	#region Nested handlers
 	private void latitudeUpDown_ValueChanged(object sender, System.EventArgs e){
@@ -129,12 +129,12 @@ public class LatLongDecimalControl : UserControl{
 		//
 		// Add any constructor code after InitializeComponent call
 		//
-		latitudeUpDown.Maximum = 90;
-		latitudeUpDown.Minimum = 0;
+		latitudeUpDown.Maximum = LatLongControlConfig.MaxLatitude;
+		latitudeUpDown.Minimum = LatLongControlConfig.MinLatitude;
 		// Longitude is limited to -180 through 0, so positive values clamp to 0; latitude is
 		// limited to 0 through 90.
-		longitudeUpDown.Maximum = 0;
-		longitudeUpDown.Minimum = -180;
+		longitudeUpDown.Maximum = LatLongControlConfig.MaxLongitude;
+		longitudeUpDown.Minimum = LatLongControlConfig.MinLongitude;
 	}
 
 	/// <summary>

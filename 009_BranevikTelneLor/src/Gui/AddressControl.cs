@@ -535,9 +535,7 @@ namespace Branevik.TelneLor.Gui
 
             ArglessGenericMethod<GetFisDataResult> getFisData =
                 new ArglessGenericMethod<GetFisDataResult>(delayedDataRetriever.Exec);
-            BusyControlThreadedRetriever<GetFisDataResult> threadedRetriever =
-                new BusyControlThreadedRetriever<GetFisDataResult>(owner, busyIndicator, getFisData);
-            return threadedRetriever;
+            return new BusyControlThreadedRetriever<GetFisDataResult>(owner, busyIndicator, getFisData);
         }
 
         #region Event Handlers

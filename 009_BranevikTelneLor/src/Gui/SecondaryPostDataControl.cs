@@ -163,8 +163,7 @@ namespace Branevik.TelneLor.Gui
             {
                 int adjustedWidth = viewWidth - minWidthFactoredOut;
                 int additionalCompsPerTab = adjustedWidth / columnWidth;
-                int compsPerTab = 2 + additionalCompsPerTab;
-                return compsPerTab;
+                return 2 + additionalCompsPerTab;
             }
         }
 

@@ -1247,9 +1247,7 @@ namespace Branevik.TelneLor.Gui
 			int remainingWidth = viewWidth - 450;
 			int extraComps = remainingWidth / columnWidth;
 
-			int itemsPerTab = 2 + extraComps;
-
-			return itemsPerTab;
+			return 2 + extraComps;
 		}
 
 		private void PopulateTransferAddressComboBox( ComparableSale[] comps ) {
