@@ -247,8 +247,8 @@ public class LatLongDMSControl : UserControl{
             this.lonDegreesUpDown = new NumericUpDown();
             this.latDirComboBox = new ComboBox();
             this.lonDirComboBox = new ComboBox();
-            Label LatitudeLabel = new Label();
-            Label Longitudelabel = new Label();
+            Label latitudeLabel = new Label();
+            Label longitudeLabel = new Label();
             Label latDegreesLabel = new Label();
             Label latMinutesLabel = new Label();
             Label latSecondsLabel = new Label();
@@ -263,23 +263,23 @@ public class LatLongDMSControl : UserControl{
             ((System.ComponentModel.ISupportInitialize)(this.lonDegreesUpDown)).BeginInit();
             this.SuspendLayout();
             // 
-            // LatitudeLabel
+            // latitudeLabel
             // 
-            LatitudeLabel.Location = new Point(6, 7);
-            LatitudeLabel.Name = "labelLatitude";
-            LatitudeLabel.Size = new Size(51, 16);
-            LatitudeLabel.TabIndex = 54;
-            LatitudeLabel.Text = "Latitude";
-            LatitudeLabel.TextAlign = ContentAlignment.BottomLeft;
+            latitudeLabel.Location = new Point(6, 7);
+            latitudeLabel.Name = "labelLatitude";
+            latitudeLabel.Size = new Size(51, 16);
+            latitudeLabel.TabIndex = 54;
+            latitudeLabel.Text = "Latitude";
+            latitudeLabel.TextAlign = ContentAlignment.BottomLeft;
             // 
-            // Longitudelabel
+            // longitudeLabel
             // 
-            Longitudelabel.Location = new Point(6, 35);
-            Longitudelabel.Name = "labelLongitude";
-            Longitudelabel.Size = new Size(54, 16);
-            Longitudelabel.TabIndex = 53;
-            Longitudelabel.Text = "Longitude";
-            Longitudelabel.TextAlign = ContentAlignment.BottomLeft;
+            longitudeLabel.Location = new Point(6, 35);
+            longitudeLabel.Name = "labelLongitude";
+            longitudeLabel.Size = new Size(54, 16);
+            longitudeLabel.TabIndex = 53;
+            longitudeLabel.Text = "Longitude";
+            longitudeLabel.TextAlign = ContentAlignment.BottomLeft;
             // 
             // latDegreesLabel
             // 
@@ -476,8 +476,8 @@ public class LatLongDMSControl : UserControl{
             this.Controls.Add(this.latSecondsUpDown);
             this.Controls.Add(this.latMinutesUpDown);
             this.Controls.Add(this.latDegreesUpDown);
-            this.Controls.Add(LatitudeLabel);
-            this.Controls.Add(Longitudelabel);
+            this.Controls.Add(latitudeLabel);
+            this.Controls.Add(longitudeLabel);
             this.Name = "LatLongDMSControl";
             this.Size = new Size(275, 61);
             ((System.ComponentModel.ISupportInitialize)(this.latDegreesUpDown)).EndInit();

@@ -99,11 +99,11 @@ namespace Branevik.TelneLor.Gui
 			System.Windows.Forms.Label dateOfValueLabel = new System.Windows.Forms.Label();
 			System.Windows.Forms.GroupBox dateOfValueGroupBox = new System.Windows.Forms.GroupBox();
 			System.Windows.Forms.GroupBox addressGroupBox = new System.Windows.Forms.GroupBox();
-			System.Windows.Forms.Label label5 = new System.Windows.Forms.Label();
-			System.Windows.Forms.Label label2 = new System.Windows.Forms.Label();
-			System.Windows.Forms.Label label3 = new System.Windows.Forms.Label();
-			System.Windows.Forms.Label label4 = new System.Windows.Forms.Label();
-			System.Windows.Forms.Label label1 = new System.Windows.Forms.Label();
+			System.Windows.Forms.Label zipDashLabel = new System.Windows.Forms.Label();
+			System.Windows.Forms.Label streetLabel = new System.Windows.Forms.Label();
+			System.Windows.Forms.Label cityLabel = new System.Windows.Forms.Label();
+			System.Windows.Forms.Label stateLabel = new System.Windows.Forms.Label();
+			System.Windows.Forms.Label zipLabel = new System.Windows.Forms.Label();
 			((System.ComponentModel.ISupportInitialize)(this.errorShower)).BeginInit();
 			dateOfValueGroupBox.SuspendLayout();
 			addressGroupBox.SuspendLayout();
@@ -161,11 +161,11 @@ namespace Branevik.TelneLor.Gui
 			addressGroupBox.Controls.Add(this.stateBox);
 			addressGroupBox.Controls.Add(this.zipBox);
 			addressGroupBox.Controls.Add(this.cityBox);
-			addressGroupBox.Controls.Add(label5);
-			addressGroupBox.Controls.Add(label2);
-			addressGroupBox.Controls.Add(label3);
-			addressGroupBox.Controls.Add(label4);
-			addressGroupBox.Controls.Add(label1);
+			addressGroupBox.Controls.Add(zipDashLabel);
+			addressGroupBox.Controls.Add(streetLabel);
+			addressGroupBox.Controls.Add(cityLabel);
+			addressGroupBox.Controls.Add(stateLabel);
+			addressGroupBox.Controls.Add(zipLabel);
 			addressGroupBox.Controls.Add(this.streetBox);
 			addressGroupBox.Controls.Add(this.plus4Box);
 			addressGroupBox.Location = new System.Drawing.Point(6, 8);
@@ -208,50 +208,50 @@ namespace Branevik.TelneLor.Gui
 			this.cityBox.TabIndex = 57;
 			this.cityBox.TextChanged += new System.EventHandler(this.TextChangedHandler);
 			// 
-			// label5
+			// zipDashLabel
 			// 
-			label5.Location = new System.Drawing.Point(123, 90);
-			label5.Name = "labelZipDash";
-			label5.Size = new System.Drawing.Size(16, 16);
-			label5.TabIndex = 65;
-			label5.Text = "-";
-			label5.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+			zipDashLabel.Location = new System.Drawing.Point(123, 90);
+			zipDashLabel.Name = "labelZipDash";
+			zipDashLabel.Size = new System.Drawing.Size(16, 16);
+			zipDashLabel.TabIndex = 65;
+			zipDashLabel.Text = "-";
+			zipDashLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			// 
-			// label2
+			// streetLabel
 			// 
-			label2.Location = new System.Drawing.Point(9, 19);
-			label2.Name = "labelStreet";
-			label2.Size = new System.Drawing.Size(48, 16);
-			label2.TabIndex = 61;
-			label2.Text = "Street";
-			label2.TextAlign = System.Drawing.ContentAlignment.BottomRight;
+			streetLabel.Location = new System.Drawing.Point(9, 19);
+			streetLabel.Name = "labelStreet";
+			streetLabel.Size = new System.Drawing.Size(48, 16);
+			streetLabel.TabIndex = 61;
+			streetLabel.Text = "Street";
+			streetLabel.TextAlign = System.Drawing.ContentAlignment.BottomRight;
 			// 
-			// label3
+			// cityLabel
 			// 
-			label3.Location = new System.Drawing.Point(9, 43);
-			label3.Name = "labelCity";
-			label3.Size = new System.Drawing.Size(48, 16);
-			label3.TabIndex = 62;
-			label3.Text = "City";
-			label3.TextAlign = System.Drawing.ContentAlignment.BottomRight;
+			cityLabel.Location = new System.Drawing.Point(9, 43);
+			cityLabel.Name = "labelCity";
+			cityLabel.Size = new System.Drawing.Size(48, 16);
+			cityLabel.TabIndex = 62;
+			cityLabel.Text = "City";
+			cityLabel.TextAlign = System.Drawing.ContentAlignment.BottomRight;
 			// 
-			// label4
+			// stateLabel
 			// 
-			label4.Location = new System.Drawing.Point(9, 67);
-			label4.Name = "labelState";
-			label4.Size = new System.Drawing.Size(48, 16);
-			label4.TabIndex = 63;
-			label4.Text = "State";
-			label4.TextAlign = System.Drawing.ContentAlignment.BottomRight;
+			stateLabel.Location = new System.Drawing.Point(9, 67);
+			stateLabel.Name = "labelState";
+			stateLabel.Size = new System.Drawing.Size(48, 16);
+			stateLabel.TabIndex = 63;
+			stateLabel.Text = "State";
+			stateLabel.TextAlign = System.Drawing.ContentAlignment.BottomRight;
 			// 
-			// label1
+			// zipLabel
 			// 
-			label1.Location = new System.Drawing.Point(9, 91);
-			label1.Name = "labelZip";
-			label1.Size = new System.Drawing.Size(48, 16);
-			label1.TabIndex = 64;
-			label1.Text = "Zip";
-			label1.TextAlign = System.Drawing.ContentAlignment.BottomRight;
+			zipLabel.Location = new System.Drawing.Point(9, 91);
+			zipLabel.Name = "labelZip";
+			zipLabel.Size = new System.Drawing.Size(48, 16);
+			zipLabel.TabIndex = 64;
+			zipLabel.Text = "Zip";
+			zipLabel.TextAlign = System.Drawing.ContentAlignment.BottomRight;
 			// 
 			// streetBox
 			// 

@@ -26,58 +26,58 @@ namespace Branevik.TelneLor.Gui
         private void InitializeComponent()
         {
             this.addressListView = new Branevik.Gui.DoubleBufferedListView();
-            System.Windows.Forms.ColumnHeader columnHeader1;
-            System.Windows.Forms.ColumnHeader columnHeader2;
-            System.Windows.Forms.ColumnHeader columnHeader3;
-            System.Windows.Forms.ColumnHeader columnHeader4;
-            System.Windows.Forms.ColumnHeader columnHeader5;
-            System.Windows.Forms.ColumnHeader columnHeader7;
-            System.Windows.Forms.ColumnHeader columnHeader6;
+            System.Windows.Forms.ColumnHeader streetColumnHeader;
+            System.Windows.Forms.ColumnHeader cityColumnHeader;
+            System.Windows.Forms.ColumnHeader stateColumnHeader;
+            System.Windows.Forms.ColumnHeader zipColumnHeader;
+            System.Windows.Forms.ColumnHeader plus4ColumnHeader;
+            System.Windows.Forms.ColumnHeader apnColumnHeader;
+            System.Windows.Forms.ColumnHeader fipsColumnHeader;
             this.unitTypeColumnHeader = new System.Windows.Forms.ColumnHeader();
             this.unitNumberColumnHeader = new System.Windows.Forms.ColumnHeader();
-            columnHeader1 = new System.Windows.Forms.ColumnHeader();
-            columnHeader2 = new System.Windows.Forms.ColumnHeader();
-            columnHeader3 = new System.Windows.Forms.ColumnHeader();
-            columnHeader4 = new System.Windows.Forms.ColumnHeader();
-            columnHeader5 = new System.Windows.Forms.ColumnHeader();
-            columnHeader7 = new System.Windows.Forms.ColumnHeader();
-            columnHeader6 = new System.Windows.Forms.ColumnHeader();
+            streetColumnHeader = new System.Windows.Forms.ColumnHeader();
+            cityColumnHeader = new System.Windows.Forms.ColumnHeader();
+            stateColumnHeader = new System.Windows.Forms.ColumnHeader();
+            zipColumnHeader = new System.Windows.Forms.ColumnHeader();
+            plus4ColumnHeader = new System.Windows.Forms.ColumnHeader();
+            apnColumnHeader = new System.Windows.Forms.ColumnHeader();
+            fipsColumnHeader = new System.Windows.Forms.ColumnHeader();
             this.SuspendLayout();
             // 
-            // columnHeader1
+            // streetColumnHeader
             // 
-            columnHeader1.Text = "Street";
-            columnHeader1.Width = 131;
+            streetColumnHeader.Text = "Street";
+            streetColumnHeader.Width = 131;
             // 
-            // columnHeader2
+            // cityColumnHeader
             // 
-            columnHeader2.Text = "City";
-            columnHeader2.Width = 97;
+            cityColumnHeader.Text = "City";
+            cityColumnHeader.Width = 97;
             // 
-            // columnHeader3
+            // stateColumnHeader
             // 
-            columnHeader3.Text = "State";
-            columnHeader3.Width = 53;
+            stateColumnHeader.Text = "State";
+            stateColumnHeader.Width = 53;
             // 
-            // columnHeader4
+            // zipColumnHeader
             // 
-            columnHeader4.Text = "Zip";
-            columnHeader4.Width = 63;
+            zipColumnHeader.Text = "Zip";
+            zipColumnHeader.Width = 63;
             // 
-            // columnHeader5
+            // plus4ColumnHeader
             // 
-            columnHeader5.Text = "Plus4";
-            columnHeader5.Width = 46;
+            plus4ColumnHeader.Text = "Plus4";
+            plus4ColumnHeader.Width = 46;
             // 
-            // columnHeader7
+            // apnColumnHeader
             // 
-            columnHeader7.Text = "APN";
-            columnHeader7.Width = 115;
+            apnColumnHeader.Text = "APN";
+            apnColumnHeader.Width = 115;
             // 
-            // columnHeader6
+            // fipsColumnHeader
             // 
-            columnHeader6.Text = "FIPS";
-            columnHeader6.Width = 45;
+            fipsColumnHeader.Text = "FIPS";
+            fipsColumnHeader.Width = 45;
             // 
             // unitTypeColumnHeader
             // 
@@ -93,13 +93,13 @@ namespace Branevik.TelneLor.Gui
             // 
             this.addressListView.AutoArrange = false;
             this.addressListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-            columnHeader1,
-            columnHeader2,
-            columnHeader3,
-            columnHeader4,
-            columnHeader5,
-            columnHeader6,
-            columnHeader7,
+            streetColumnHeader,
+            cityColumnHeader,
+            stateColumnHeader,
+            zipColumnHeader,
+            plus4ColumnHeader,
+            fipsColumnHeader,
+            apnColumnHeader,
             this.unitTypeColumnHeader,
             this.unitNumberColumnHeader});
             this.addressListView.Dock = System.Windows.Forms.DockStyle.Fill;
