@@ -51,9 +51,9 @@ namespace Branevik.Gui {
 			this.owner.FormClosing += ownerIsClosingDelegate;
 			
 			try{
-				ShowDialogMethod ShowBusyIndicator = new ShowDialogMethod(this.busyIndicator.ShowDialog);
-				object[] ShowDialogParams = {this.owner};
-				IAsyncResult showInfo = this.owner.BeginInvoke(ShowBusyIndicator, ShowDialogParams);
+				ShowDialogMethod showBusyIndicator = new ShowDialogMethod(this.busyIndicator.ShowDialog);
+				object[] showDialogParams = {this.owner};
+				IAsyncResult showInfo = this.owner.BeginInvoke(showBusyIndicator, showDialogParams);
 				
 				this.busyIndicator.Start();
 				ThreadStart operation = new ThreadStart(this.ThreadExec);

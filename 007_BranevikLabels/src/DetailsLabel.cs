@@ -477,8 +477,8 @@ namespace Branevik.Labels
 		/// </summary>
 		private void AddText()
 		{
-			float xCoord = Convert.ToSingle(this.Position.X);
-			float yCoord = Convert.ToSingle(this.Position.Y);
+			float xCoord = this.Position.X;
+			float yCoord = this.Position.Y;
 
 			// Text starts 2 units in from the left edge; with width 100 this is 2 - 50 = -48.
 			int titleX = ((2) - (width / 2));

@@ -117,8 +117,8 @@ namespace Branevik.Labels
 
             float x, y;
             Point origin = Position;
-            x = Convert.ToSingle(origin.X);
-            y = Convert.ToSingle(Position.Y);
+            x = origin.X;
+            y = Position.Y;
 
             // The text is placed 7 pixels from the left and about centred vertically for the 20
             // point font.
@@ -174,7 +174,7 @@ namespace Branevik.Labels
             positionedPoints[0].CloseFigure();
             using(Matrix m = new Matrix())
             {
-                m.Translate(Position.X, Convert.ToSingle(Position.Y), MatrixOrder.Append);
+                m.Translate(Position.X, Position.Y, MatrixOrder.Append);
                 positionedPoints[0].Transform(m);
             }
         }
@@ -191,7 +191,7 @@ namespace Branevik.Labels
                 positionedPoints[2].CloseFigure();
                 using (Matrix m = new Matrix())
                 {
-                    m.Translate(Position.X, Convert.ToSingle(Position.Y), MatrixOrder.Append);
+                    m.Translate(Position.X, Position.Y, MatrixOrder.Append);
                     positionedPoints[2].Transform(m);
                 }
             }

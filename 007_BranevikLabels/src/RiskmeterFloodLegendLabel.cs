@@ -392,8 +392,8 @@ namespace Branevik.Labels
             // All text is built at the origin and then shifted by the label Position, like the
             // other paths.
             Point origin = Position;
-            x = Convert.ToSingle(origin.X);
-            y = Convert.ToSingle(Position.Y);
+            x = origin.X;
+            y = Position.Y;
 
             FontFamily family = System.Drawing.FontFamily.GenericSansSerif;
             StringFormat format = StringFormat.GenericDefault;
@@ -423,7 +423,7 @@ namespace Branevik.Labels
             InitContents(entries, detEntries, 640, legHeight);
             // key point here is that both Width and the Height of the image is to be scaled in the same proportion
             // so, for resizing, we'll use the proportion between width and 640 (the initial construction width).
-            float scaleValue = Convert.ToSingle(Convert.ToSingle(width) / Convert.ToSingle(640));
+            float scaleValue = width / 640f;
             using (Matrix transform = new Matrix())
             {
                 transform.Scale(scaleValue, scaleValue, MatrixOrder.Append);
