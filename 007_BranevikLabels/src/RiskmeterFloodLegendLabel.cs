@@ -201,8 +201,8 @@ namespace Branevik.Labels
             // The top two fifths hold the zone legend and the rest the disclaimer and
             // determination; at height 270 that is Ceiling(108) = 108 and 162.
             double proportional = ((unrounded * 2.0) / 5.0);
-            int disclaimerHeight = (int)Math.Ceiling(proportional);
-            int legendHeight = renderHeight - disclaimerHeight;
+            int legendHeight = (int)Math.Ceiling(proportional);
+            int disclaimerHeight = renderHeight - legendHeight;
 
             double unroundedWidth = renderWidth;
             // The disclaimer starts just right of the determination column; at width 640 that is
@@ -210,12 +210,12 @@ namespace Branevik.Labels
             double propWidth = ((unroundedWidth * 3.0) / 7.0) + 10.0;
             int detWidth = (int)Math.Ceiling(propWidth);
 
-            // Here disclaimerHeight is the height of the upper legend band, so the divider line is
-            // drawn at that y.
-            InitBorder(renderWidth, renderHeight, disclaimerHeight);
-            InitLegend(legEntries, renderWidth, disclaimerHeight, 10, 6, 16);
-            InitDisclaimer(detWidth, disclaimerHeight, legendHeight);
-            InitDetermination(detEntries, 0, disclaimerHeight, legendHeight, 10, 6, 16);
+            // The divider line is drawn at the bottom of the upper legend band, where the lower
+            // band starts.
+            InitBorder(renderWidth, renderHeight, legendHeight);
+            InitLegend(legEntries, renderWidth, legendHeight, 10, 6, 16);
+            InitDisclaimer(detWidth, legendHeight, disclaimerHeight);
+            InitDetermination(detEntries, 0, legendHeight, disclaimerHeight, 10, 6, 16);
         }
 
         /// <summary> This initializes the main border. </summary>
@@ -238,7 +238,7 @@ namespace Branevik.Labels
         {
             // Two extra row slots leave room for the title; with 8 entries and a band of 108 each
             // row is 108 / 6 = 18 high.
-            int legendCount = (int)Math.Floor((double)entries.Length / 2.0) + 2;
+            int legendCount = (int)Math.Floor(entries.Length / 2.0) + 2;
             float regHeight = (float)renderHeight / legendCount;
             float regY = verticalIndent;
             float regX = horizontalIndent;
@@ -295,7 +295,7 @@ namespace Branevik.Labels
                              };
             // The lines share the height evenly, with one spare gap so the last line stays inside
             // the area.
-            float increment = (float)heightDif / (float)(lines.Length + 1);
+            float increment = (float)heightDif / (lines.Length + 1);
             float rowY = y + increment;
 
             for (int i = 0; i < lines.Length; ++i)
@@ -316,7 +316,7 @@ namespace Branevik.Labels
             int lineCount = GetLineCount(entries);
             // The two extra steps leave space for the title; entries that share a previous line do
             // not count.
-            float increment = (float)(height - 8) / (float)(lineCount + 2);
+            float increment = (float)(height - 8) / (lineCount + 2);
             // The extra 8 pixels separate the first row from the underlined title.
             rowY += increment + 8.0f;
             for (int i = 0; i < entries.Length; ++i)
