@@ -155,7 +155,7 @@ namespace Branevik.Gui {
         }
 
         /// <summary>
-        /// Cmbs the key press.
+        /// Handles the KeyPress event of the drop-down.
         /// </summary>
         /// <param name="sender">
         /// The sender.
@@ -164,7 +164,7 @@ namespace Branevik.Gui {
         /// The <see cref="System.Windows.Forms.KeyPressEventArgs"/> instance containing the event
         /// data.
         /// </param>
-        private void CmbKeyPress(object sender, KeyPressEventArgs e) {
+        private void DropDownKeyPress(object sender, KeyPressEventArgs e) {
             if (e.KeyChar == '\r') {    // The user pressed enter
                 this.DropDownSelectedHelper();
             }
@@ -228,18 +228,18 @@ namespace Branevik.Gui {
         }
 
         /// <summary>
-        /// Handles the LostFocus event of the cmb control.
+        /// Handles the LostFocus event of the drop-down.
         /// </summary>
         /// <param name="sender">   Event sender. </param>
         /// <param name="e">        Event arguments. </param>
-        private void CmbFocusOver(object sender, EventArgs e) {
+        private void DropDownFocusOver(object sender, EventArgs e) {
 
             // Hide the dropdown
             this.dropDown.Hide();
         }
 
         /// <summary>
-        /// Handles the KeyPress event of the EditOver control.
+        /// Handles the KeyPress event of the editor.
         /// </summary>
         /// <param name="sender">   Event sender. </param>
         /// <param name="e">        Event arguments</param>
@@ -253,7 +253,7 @@ namespace Branevik.Gui {
         }
 
         /// <summary>
-        /// Handles the LostFocus event of the FocusOver control.
+        /// Handles the LostFocus event of the editor.
         /// </summary>
         /// <param name="sender">   Event sender. </param>
         /// <param name="e">        Event arguments</param>
@@ -347,7 +347,7 @@ namespace Branevik.Gui {
 
                     // Show the editor over the text
                     this.editor.Location = new Point(
-                        columnStartPosition + 5,
+                        columnStartPosition + EditableListView.editorLeftPadding,
                         this.selectedItem.Bounds.Y + vertPos);
                     this.editedColumn = this.selectedColumn;
                     this.editor.Show();
@@ -683,8 +683,8 @@ namespace Branevik.Gui {
             this.editor.Hide();
 
             // Setup combo box
-            this.dropDown.LostFocus += new EventHandler(this.CmbFocusOver);
-            this.dropDown.KeyPress += new KeyPressEventHandler(this.CmbKeyPress);
+            this.dropDown.LostFocus += new EventHandler(this.DropDownFocusOver);
+            this.dropDown.KeyPress += new KeyPressEventHandler(this.DropDownKeyPress);
             this.dropDown.Click += new EventHandler(this.dropDown_Click);
             this.dropDown.BorderStyle = BorderStyle.FixedSingle;
             this.dropDown.BackColor = Color.FromKnownColor(KnownColor.ControlLightLight);
