@@ -362,8 +362,8 @@ namespace Branevik.TelneLor
                 foreach (PriorSale sale in sales)
                 {
                     DateTime current;
-                    bool zm, zd;
-                    bool parsed = TryParseDate(sale.RecordingDate, out current, out zm, out zd);
+                    bool zeroMonth, zeroDay;
+                    bool parsed = TryParseDate(sale.RecordingDate, out current, out zeroMonth, out zeroDay);
                     if (parsed && current > mostRecent)
                     {
                         mostRecent = current;

@@ -1359,8 +1359,8 @@ namespace Branevik.TelneLor.Gui
                 foreach (Transfer transfer in transfers)
                 {
                     DateTime parsedDate;
-                    bool bogus, badRange;
-                    bool parseSucceeded = FisDataParser.TryParseDate(transfer.RecordingDate, out parsedDate, out bogus, out badRange);
+                    bool zeroMonth, zeroDay;
+                    bool parseSucceeded = FisDataParser.TryParseDate(transfer.RecordingDate, out parsedDate, out zeroMonth, out zeroDay);
                     if (parseSucceeded && parsedDate > newestRecordingDate)
                     {
                         newestRecordingDate = parsedDate;
